@@ -52,20 +52,20 @@ internal partial class Module1
   {
     // The stacked widget pointer sits at byte offset 20 of the widget and the combo box at offset
     // 24; every navigation helper here relies on that layout.
-    QWidget* page = StackedWidgetAt(*(QStackedWidget**)((nint)widget + 20), index);
-    AddStackedWidget(*(QStackedWidget**)((nint)widget + 20), page);
-    SetComboBoxIndex(*(QComboBox**)((nint)widget + 24), index);
+    QWidget* page = StackedWidgetAt((QStackedWidget*)*(int*)((nint)widget + 20), index);
+    AddStackedWidget((QStackedWidget*)*(int*)((nint)widget + 20), page);
+    SetComboBoxIndex((QComboBox*)*(int*)((nint)widget + 24), index);
   }
 
   internal unsafe static int GetPageCount(MultiPageWidget* widget)
   {
-    int result = StackedWidgetIndex(*(QStackedWidget**)((nint)widget + 20));
+    int result = StackedWidgetIndex((QStackedWidget*)*(int*)((nint)widget + 20));
     return result;
   }
 
   internal unsafe static int GetCurrentIndex(MultiPageWidget* widget)
   {
-    int result = StackedWidgetCount(*(QStackedWidget**)((nint)widget + 20));
+    int result = StackedWidgetCount((QStackedWidget*)*(int*)((nint)widget + 20));
     return result;
   }
 
@@ -77,15 +77,15 @@ internal partial class Module1
       {
         // The stacked widget and the combo box are moved to the same index before the signal goes
         // out, so listeners see both views already in step.
-        SetStackedIndex(*(QStackedWidget**)((nint)widget + 20), index);
-        SetComboBoxCurrentIndex(*(QComboBox**)((nint)widget + 24), index);
+        SetStackedIndex((QStackedWidget*)*(int*)((nint)widget + 20), index);
+        SetComboBoxCurrentIndex((QComboBox*)*(int*)((nint)widget + 24), index);
         EmitCurrentIndexChanged(widget, index);
       }
   }
 
   internal unsafe static QWidget* GetPage(MultiPageWidget* widget, int index)
   {
-    QWidget* result = StackedWidgetAt(*(QStackedWidget**)((nint)widget + 20), index);
+    QWidget* result = StackedWidgetAt((QStackedWidget*)*(int*)((nint)widget + 20), index);
     return result;
   }
 
@@ -93,8 +93,8 @@ internal partial class Module1
   {
     // The combo box entry for the current page and the page's own title are both given the new
     // text, and only then is the change signalled.
-    SetComboBoxItemText(*(QComboBox**)((nint)widget + 24), GetCurrentIndex(widget), newTitle);
-    SetWidgetTitle(CurrentStackedWidget(*(QStackedWidget**)((nint)widget + 20)), newTitle);
+    SetComboBoxItemText((QComboBox*)*(int*)((nint)widget + 24), GetCurrentIndex(widget), newTitle);
+    SetWidgetTitle(CurrentStackedWidget((QStackedWidget*)*(int*)((nint)widget + 20)), newTitle);
     EmitPageTitleChanged(widget, newTitle);
   }
 
@@ -120,15 +120,15 @@ internal partial class Module1
 
   internal unsafe static void ClearResults(checkAndCalc* page)
   {
-    DestroyListWidget(*(QListWidget**)((nint)page + 20 + 40));
+    DestroyListWidget((QListWidget*)*(int*)((nint)page + 20 + 40));
   }
 
   internal unsafe static void SetResultsEnabled(checkAndCalc* page, [MarshalAs(UnmanagedType.U1)] bool status)
   {
     // The widget at offset 24 is always disabled whatever status is passed; only the widget at
     // offset 28 follows status.
-    SetWidgetEnabled(*(QWidget**)((nint)page + 20 + 24), false);
-    SetWidgetEnabled(*(QWidget**)((nint)page + 20 + 28), status);
+    SetWidgetEnabled((QWidget*)*(int*)((nint)page + 20 + 24), false);
+    SetWidgetEnabled((QWidget*)*(int*)((nint)page + 20 + 28), status);
   }
 
   internal unsafe static void SetHeading(frontPage* page, QString* d)
@@ -231,7 +231,7 @@ internal partial class Module1
   {
     // The list body is only torn down when this atomic test-and-set on the shared reference
     // succeeds.
-    if ( AtomicTestAndSetBool(*(QBasicAtomicInt**)list, 1) )
+    if ( AtomicTestAndSetBool((QBasicAtomicInt*)*(int*)list, 1) )
       {
         DetachList(list);
       }
@@ -270,7 +270,7 @@ internal partial class Module1
     while ( (nint)from != (nint)to )
       {
         to = (QuestionList.Node*)((nint)to - 4);
-        questionData* question = *(questionData**)to;
+        questionData* question = (questionData*)*(int*)to;
         if ( question != null )
           {
             DestroyQuestion(question, 1u);
@@ -626,8 +626,8 @@ internal partial class Module1
 
   internal unsafe static std._Fac_node* InitFacetNode(std._Fac_node* node, std._Fac_node* _Nextarg, std.locale.facet* _Facptrarg)
   {
-    *(std._Fac_node**)node = _Nextarg;
-    *(std.locale.facet**)((nint)node + 4) = _Facptrarg;
+    *(int*)node = (int)_Nextarg;
+    *(int*)((nint)node + 4) = (int)_Facptrarg;
     return node;
   }
 
@@ -655,7 +655,7 @@ internal partial class Module1
             node = Module1.FacetHead;
             // The head is advanced before the old node is destroyed, so the list never points at
             // freed memory.
-            Module1.FacetHead = *(std._Fac_node**)Module1.FacetHead;
+            Module1.FacetHead = (std._Fac_node*)*(int*)Module1.FacetHead;
             Module1.DestroyFacetNode(node, 1u);
           }
       }
@@ -694,8 +694,8 @@ internal partial class Module1
       {
         if ( node != null )
           {
-            *(std._Fac_node**)node = Module1.FacetHead;
-            *(std.locale.facet**)((nint)node + 4) = facet;
+            *(int*)node = (int)Module1.FacetHead;
+            *(int*)((nint)node + 4) = (int)facet;
             head = node;
           }
         else
@@ -900,7 +900,7 @@ internal struct NativeHandle
   [SpecialName]
   public unsafe static void Assign(NativeHandle* target, NativeHandle* source)
   {
-    Module1.AssignNativeHandle(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -932,7 +932,7 @@ internal struct NativeSlot
   [SpecialName]
   public unsafe static void Assign(NativeSlot* target, NativeSlot* source)
   {
-    Module1.AssignSlot(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -964,7 +964,7 @@ internal struct NativeToken
   [SpecialName]
   public unsafe static void Assign(NativeToken* target, NativeToken* source)
   {
-    Module1.AssignToken(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -977,7 +977,7 @@ internal struct NativeValue
   [SpecialName]
   public unsafe static void Assign(NativeValue* target, NativeValue* source)
   {
-    Module1.AssignValue(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -990,7 +990,7 @@ internal struct NativeOffset
   [SpecialName]
   public unsafe static void Assign(NativeOffset* target, NativeOffset* source)
   {
-    Module1.AssignOffset(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -1003,7 +1003,7 @@ internal struct NativeLink
   [SpecialName]
   public unsafe static void Assign(NativeLink* target, NativeLink* source)
   {
-    Module1.AssignLink(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -1016,7 +1016,7 @@ internal struct NativeEntry
   [SpecialName]
   public unsafe static void Assign(NativeEntry* target, NativeEntry* source)
   {
-    Module1.AssignEntry(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -1056,7 +1056,7 @@ internal struct NativeHint
   [SpecialName]
   public unsafe static void Assign(NativeHint* target, NativeHint* source)
   {
-    Module1.AssignHint(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -1069,7 +1069,7 @@ internal struct NativeBlock
   [SpecialName]
   public unsafe static void Assign(NativeBlock* target, NativeBlock* source)
   {
-    Module1.AssignBlock(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
 
@@ -1077,7 +1077,7 @@ internal struct NativeBlock
 [DebugInfoInPDB]
 [NativeCppClass]
 [MiscellaneousBits(64)]
-internal struct NativeCell
+internal partial struct NativeCell
 {
   [SpecialName]
   public unsafe static void Assign(NativeCell* target, NativeCell* source)
@@ -1101,6 +1101,6 @@ internal struct NativeMarker
   [SpecialName]
   public unsafe static void Assign(NativeMarker* target, NativeMarker* source)
   {
-    Module1.AssignMarker(target, source);
+    Module1.CopyFlags(target, source);
   }
 }
