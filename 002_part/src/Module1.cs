@@ -68,8 +68,8 @@ internal partial class Module1
     /// Offset 20 holds the path string and offset 28 holds the line edit. SetPath updates both, so
     /// the field and the shown text stay the same.
     /// </summary>
-    internal static unsafe void FS2PropDialogGetPath(FS2PropDialog* self, QString* fs2path) { StringAssign(fs2path, *(int*)((byte*)self+20)); }
-    internal static unsafe void FS2PropDialogSetPath(FS2PropDialog* self, QString* fs2path) { StringAssign(*(int*)((byte*)self+20), fs2path); LineEditSetText(*(int*)((byte*)self+24+4), *(int*)((byte*)self+20)); }
+    internal static unsafe void FS2PropDialogGetPath(FS2PropDialog* self, QString* fs2path) { StringAssign(fs2path, (QString*)((byte*)self+20)); }
+    internal static unsafe void FS2PropDialogSetPath(FS2PropDialog* self, QString* fs2path) { StringAssign((QString*)((byte*)self+20), fs2path); LineEditSetText(*(int*)((byte*)self+24+4), (QString*)((byte*)self+20)); }
     internal static unsafe ImageHandle* ImageHandleInit(ImageHandle* self, void** zero) { *(int*)self=0; return self; }
     internal static unsafe ColorPair* ColorPairInit(ColorPair* self, void** zero) { *(int*)self=0; return self; }
     internal static unsafe byte IRCableThreadResponseCode(IRCableThread* self) { var result=*((byte*)self+37); return result; }
@@ -197,7 +197,7 @@ internal partial class Module1
     /// The port name is at offset 20+4 and the setting at offset 28. SerialSetupDialogIsSet reads
     /// the flag byte at 20.
     /// </summary>
-    internal static unsafe void SerialSetupDialogGetPort(SerialSetupDialog* self, QString* comPort) { StringAssign(comPort, *(int*)((byte*)self+24)); }
+    internal static unsafe void SerialSetupDialogGetPort(SerialSetupDialog* self, QString* comPort) { StringAssign(comPort, (QString*)((byte*)self+24)); }
     internal static unsafe int SerialSetupDialogGetSetting(SerialSetupDialog* self) { var result=*(int*)((byte*)self+28); return result; }
     internal static unsafe PathState* PathStateInit(PathState* self, Qt.MatchFlag flag) { *(int*)self=(int)flag; return self; }
     internal static unsafe int ListSize(ListHandle* self) { var result=ListCount((QListData*)self); return result; }
@@ -336,13 +336,13 @@ internal partial class Module1
     /// allocating. HandleHolderRelease must be called exactly once to free it.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe HandleHolder* HandleHolderInit(HandleHolder* self) { System.IntPtr handle=(System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null); *(int*)self=(int)handle; return self; }
+    internal static unsafe HandleHolder* HandleHolderInit(HandleHolder* self) { System.IntPtr handle=(System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null); *(nint*)self=(nint)handle; return self; }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void HandleHolderRelease(HandleHolder* self) { System.IntPtr pointer=new System.IntPtr(*(int*)self); System.Runtime.InteropServices.GCHandle handle=(System.Runtime.InteropServices.GCHandle)pointer; handle.Free(); *(int*)self=0; }
+    internal static unsafe void HandleHolderRelease(HandleHolder* self) { System.IntPtr pointer=new System.IntPtr(*(nint*)self); System.Runtime.InteropServices.GCHandle handle=(System.Runtime.InteropServices.GCHandle)pointer; handle.Free(); *(nint*)self=0; }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe HandleHolder* HandleHolderSet(HandleHolder* self, string t)
-    { System.IntPtr pointer=new System.IntPtr(*(int*)self); System.Runtime.InteropServices.GCHandle handle=(System.Runtime.InteropServices.GCHandle)pointer; handle.Target=(object)t; return self; }
-    internal static unsafe string HandleHolderGet(HandleHolder* self) { System.IntPtr pointer=new System.IntPtr(*(int*)self); System.Runtime.InteropServices.GCHandle handle=(System.Runtime.InteropServices.GCHandle)pointer; return (string)handle.Target; }
+    { System.IntPtr pointer=new System.IntPtr(*(nint*)self); System.Runtime.InteropServices.GCHandle handle=(System.Runtime.InteropServices.GCHandle)pointer; handle.Target=(object)t; return self; }
+    internal static unsafe string HandleHolderGet(HandleHolder* self) { System.IntPtr pointer=new System.IntPtr(*(nint*)self); System.Runtime.InteropServices.GCHandle handle=(System.Runtime.InteropServices.GCHandle)pointer; return (string)handle.Target; }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe System.ValueType GetManagedHostHandle() { if (ManagedHostHandle!=null) { System.IntPtr pointer=new System.IntPtr(ManagedHostHandle); return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(pointer); } else return (System.ValueType)null; }
     [System.Diagnostics.DebuggerStepThrough]
@@ -353,7 +353,7 @@ internal partial class Module1
     /// and RemoveLockRef must balance each one.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void AddLockRef() { if (!HasLock()) { object lockObject=new object(); ManagedHostHandle=0; SetLockObject(lockObject); InitDepth=0; } int depth=InitDepth; InitDepth=depth+1; }
+    internal static unsafe void AddLockRef() { if (!HasLock()) { object lockObject=new object(); ManagedHostHandle=null; SetLockObject(lockObject); InitDepth=0; } int depth=InitDepth; InitDepth=depth+1; }
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool EnterLock() { bool entered=false; if (HasLock()) { System.Threading.Monitor.Enter(GetLockObject()); entered=true; } return entered; }
