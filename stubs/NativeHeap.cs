@@ -34,7 +34,8 @@ internal static unsafe class NativeHeap
     }
 
     /// <summary>
-    /// Zeroed block of at least size bytes, 8-byte aligned; its size sits in the 8 bytes before it.
+    /// Zeroed block of at least size bytes, 8-byte aligned; the size asked for sits in the 8 bytes
+    /// before it.
     /// </summary>
     internal static void* Alloc(uint size)
     {
@@ -42,19 +43,19 @@ internal static unsafe class NativeHeap
             if (region == null) {
                 Map();
             }
-            size = (size + 7u) & ~7u;
+            uint rounded = (size + 7u) & ~7u;
             byte* block;
-            if (freeBlocks.TryGetValue(size, out Stack<nint> list) && list.Count > 0) {
+            if (freeBlocks.TryGetValue(rounded, out Stack<nint> list) && list.Count > 0) {
                 block = (byte*)list.Pop();
             } else {
-                if (top + size + 8 > region + RegionSize) {
+                if (top + rounded + 8 > region + RegionSize) {
                     throw new OutOfMemoryException("native heap is full");
                 }
                 block = top + 8;
-                top += size + 8;
-                *(uint*)(block - 8) = size;
+                top += rounded + 8;
             }
-            new Span<byte>(block, (int)size).Clear();
+            *(uint*)(block - 8) = size;
+            new Span<byte>(block, (int)rounded).Clear();
             return block;
         }
     }
@@ -65,7 +66,7 @@ internal static unsafe class NativeHeap
             return;
         }
         lock (freeBlocks) {
-            uint size = *(uint*)((byte*)block - 8);
+            uint size = (*(uint*)((byte*)block - 8) + 7u) & ~7u;
             if (!freeBlocks.TryGetValue(size, out Stack<nint> list)) {
                 freeBlocks[size] = list = new Stack<nint>();
             }
