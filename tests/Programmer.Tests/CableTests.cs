@@ -60,8 +60,9 @@ public unsafe class CableTests
         *(int*)((nint)tty + 8) = handle;
         Assert.True(Module1.TtyPurge(tty, true, false));
         Assert.Equal((0, 1), (port.Sending.Count, port.Received.Count));
+        port.Sending.Add(3);
         Assert.True(Module1.TtyPurge(tty, false, true));
-        Assert.Empty(port.Received);
+        Assert.Equal((1, 0), (port.Sending.Count, port.Received.Count));
         Module1.TtyRelease(tty);
     }
 }
