@@ -3,7 +3,6 @@
 // draw nothing: there is no Qt here. A widget's state is kept in a Widget beside its native block.
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 
 internal sealed class Widget
 {

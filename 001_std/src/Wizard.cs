@@ -1,5 +1,3 @@
-using System;
-using System.Runtime.InteropServices;
 using b;
 
 internal partial class Module1

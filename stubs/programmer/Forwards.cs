@@ -2,7 +2,6 @@
 // them. Where the wizard part's stand-in (stubs/*.cs) already does the work under another name, the
 // name here forwards to it; the module's start-up state is the one those stand-ins keep.
 extern alias W;
-using System.Collections.Generic;
 using Core = W::Module1;
 
 internal unsafe partial class Module1
