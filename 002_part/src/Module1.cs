@@ -190,8 +190,8 @@ internal partial class Module1
     internal static unsafe bool OptionsDialogGetFirst(OptionsDialog* self) { bool result; result=true; return result;}
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool OptionsDialogGetSecond(OptionsDialog* self) { bool result; result=false; return result;}
-    internal static unsafe void OptionsDialogSetFirst(OptionsDialog* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool type) { AbstractButtonSetChecked((QAbstractButton*)*(int*)((byte*)self+20+32), true); }
-    internal static unsafe void OptionsDialogSetSecond(OptionsDialog* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool type) { AbstractButtonSetChecked((QAbstractButton*)*(int*)((byte*)self+20+16), true); }
+    internal static unsafe void OptionsDialogSetFirst(OptionsDialog* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool type) { AbstractButtonSetChecked((QAbstractButton*)*(int*)((byte*)self+20+32), type); }
+    internal static unsafe void OptionsDialogSetSecond(OptionsDialog* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool type) { AbstractButtonSetChecked((QAbstractButton*)*(int*)((byte*)self+20+16), type); }
     internal static unsafe void StringListDispose(QStringList* self) { StringListDestroy(self); }
     /// <summary>
     /// The port name is at offset 20+4 and the setting at offset 28. SerialSetupDialogIsSet reads

@@ -115,6 +115,9 @@ public unsafe class WindowTests
         Module1.OptionsDialogSetSecond(dialog, true);
         Assert.True(At(dialog, 36).Checked);
         Assert.Equal((true, false), (Module1.OptionsDialogGetFirst(dialog), Module1.OptionsDialogGetSecond(dialog)));
+        Module1.OptionsDialogSetFirst(dialog, false);
+        Module1.OptionsDialogSetSecond(dialog, false);
+        Assert.Equal((false, false), (At(dialog, 52).Checked, At(dialog, 36).Checked));
         Assert.Equal(7, Module1.OptionsDialogMetacall(dialog, Call.InvokeMetaMethod, 7, null));
         Assert.Equal(7, Module1.AboutDialogMetacall((mcepAboutDialog*)dialog, Call.InvokeMetaMethod, 7, null));
     }
