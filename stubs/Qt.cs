@@ -27,7 +27,7 @@ internal partial class Module1
     /// <summary>
     /// Drops one reference and tells whether any is left.
     /// </summary>
-    internal static unsafe bool AtomicIsNotZero(QBasicAtomicInt* atomic)
+    internal static unsafe bool DerefAtomic(QBasicAtomicInt* atomic)
     {
         return System.Threading.Interlocked.Decrement(ref *(int*)atomic) != 0;
     }
@@ -40,7 +40,7 @@ internal partial class Module1
     /// <summary>
     /// True when the count is not the value given: a count other than 1 means the data is shared.
     /// </summary>
-    internal static unsafe bool AtomicTestAndSetBool(QBasicAtomicInt* atomic, int value)
+    internal static unsafe bool AtomicNotEquals(QBasicAtomicInt* atomic, int value)
     {
         return System.Threading.Volatile.Read(ref *(int*)atomic) != value;
     }
@@ -48,7 +48,7 @@ internal partial class Module1
     /// <summary>
     /// True when the count is the value given.
     /// </summary>
-    internal static unsafe bool AtomicCompareAndSwap(QBasicAtomicInt* atomic, int value)
+    internal static unsafe bool AtomicEquals(QBasicAtomicInt* atomic, int value)
     {
         return System.Threading.Volatile.Read(ref *(int*)atomic) == value;
     }
@@ -76,7 +76,7 @@ internal partial class Module1
     /// <summary>
     /// The first node of the list.
     /// </summary>
-    internal static unsafe void** DetachList(QListData* list)
+    internal static unsafe void** ListBegin(QListData* list)
     {
         nint data = *(int*)list;
         return (void**)(data + 20 + *(int*)(data + 8) * 4);
@@ -85,7 +85,7 @@ internal partial class Module1
     /// <summary>
     /// The node past the last one.
     /// </summary>
-    internal static unsafe void** ListBegin(QListData* list)
+    internal static unsafe void** ListEnd(QListData* list)
     {
         nint data = *(int*)list;
         return (void**)(data + 20 + *(int*)(data + 12) * 4);
@@ -107,7 +107,7 @@ internal partial class Module1
     /// Gives the list its own copy of the header and node slots, with one reference, and returns
     /// the old data, whose count the caller then drops. The nodes' contents are not copied.
     /// </summary>
-    internal static unsafe QListData.Data* ListDataPointer(QListData* list)
+    internal static unsafe QListData.Data* ListDataDetach(QListData* list)
     {
         QListData.Data* old = (QListData.Data*)*(int*)list;
         int alloc = *(int*)((nint)old + 4);
@@ -160,7 +160,7 @@ internal partial class Module1
     /// <summary>
     /// Frees the buckets and the data of a hash whose nodes are gone.
     /// </summary>
-    internal static unsafe void HashDetach(QHashData* data)
+    internal static unsafe void HashDestroyAndFree(QHashData* data)
     {
         qFree((void*)*(int*)((nint)data + 4));
         qFree(data);
@@ -169,7 +169,7 @@ internal partial class Module1
     /// <summary>
     /// Hands a node's memory back.
     /// </summary>
-    internal static unsafe void HashInsertNode(QHashData* data, void* node)
+    internal static unsafe void HashFreeNode(QHashData* data, void* node)
     {
         qFree(node);
     }
@@ -219,7 +219,7 @@ internal partial class Module1
     /// <summary>
     /// Makes the string at target, uninitialized, share the text of source.
     /// </summary>
-    internal static unsafe void PrependString(QString* target, QString* source)
+    internal static unsafe void CopyString(QString* target, QString* source)
     {
         if (*(int*)source != 0) {
             AtomicRef((QBasicAtomicInt*)*(int*)source);
@@ -231,7 +231,7 @@ internal partial class Module1
     {
         if (*(int*)target != *(int*)source) {
             QString old = *target;
-            PrependString(target, source);
+            CopyString(target, source);
             DestroyString(&old);
         }
         return target;
@@ -239,7 +239,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyString(QString* text)
     {
-        if (*(int*)text != 0 && !AtomicIsNotZero((QBasicAtomicInt*)*(int*)text)) {
+        if (*(int*)text != 0 && !DerefAtomic((QBasicAtomicInt*)*(int*)text)) {
             qFree((void*)*(int*)text);
         }
     }
@@ -247,7 +247,7 @@ internal partial class Module1
     /// <summary>
     /// Whether the two strings hold the same text.
     /// </summary>
-    internal static unsafe bool StringStartsWith(QString* text, QString* other)
+    internal static unsafe bool StringEquals(QString* text, QString* other)
     {
         return StringText(text) == StringText(other);
     }
@@ -275,7 +275,7 @@ internal partial class Module1
     internal static unsafe void DeletePixmap(QPixmap* pixmap)
     {
         int data = *(int*)((nint)pixmap + 8);
-        if (data != 0 && !AtomicIsNotZero((QBasicAtomicInt*)data)) {
+        if (data != 0 && !DerefAtomic((QBasicAtomicInt*)data)) {
             qFree((void*)data);
         }
     }
@@ -324,7 +324,7 @@ internal partial class Module1
     /// <summary>
     /// The number of pages.
     /// </summary>
-    internal static unsafe int StackedWidgetIndex(QStackedWidget* stack)
+    internal static unsafe int StackedWidgetCount(QStackedWidget* stack)
     {
         return Widget.Of(stack).Pages.Count;
     }
@@ -332,7 +332,7 @@ internal partial class Module1
     /// <summary>
     /// The index of the page shown.
     /// </summary>
-    internal static unsafe int StackedWidgetCount(QStackedWidget* stack)
+    internal static unsafe int StackedWidgetCurrentIndex(QStackedWidget* stack)
     {
         return Widget.Of(stack).Current;
     }
@@ -359,7 +359,7 @@ internal partial class Module1
     /// <summary>
     /// Takes the page out of the stack.
     /// </summary>
-    internal static unsafe void AddStackedWidget(QStackedWidget* stack, QWidget* page)
+    internal static unsafe void RemoveStackedWidget(QStackedWidget* stack, QWidget* page)
     {
         Widget state = Widget.Of(stack);
         int index = state.Pages.IndexOf((nint)page);
@@ -381,7 +381,7 @@ internal partial class Module1
     /// <summary>
     /// Takes the item at index out of the combo box.
     /// </summary>
-    internal static unsafe void SetComboBoxIndex(QComboBox* combo, int index)
+    internal static unsafe void RemoveComboBoxItem(QComboBox* combo, int index)
     {
         Widget state = Widget.Of(combo);
         if (index >= 0 && index < state.Items.Count) {
@@ -408,7 +408,7 @@ internal partial class Module1
     /// <summary>
     /// Empties the list widget.
     /// </summary>
-    internal static unsafe void DestroyListWidget(QListWidget* list)
+    internal static unsafe void ClearListWidget(QListWidget* list)
     {
         Widget.Of(list).Items.Clear();
     }

@@ -1,5 +1,5 @@
 // Stand-in for the Qt 4 classes the code names: sized structs with the 32-bit layouts that the
-// code reads. Qt itself is not here; the widgets' state lives in Widgets (QtWidgets.cs).
+// code reads. Qt itself is not here; the widgets' state lives in Widget (Qt.cs).
 using System.Runtime.InteropServices;
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]

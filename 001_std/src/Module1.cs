@@ -235,7 +235,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseList(StringList* list)
     {
-        if (*(int*)list != 0 && !AtomicIsNotZero((QBasicAtomicInt*)*(int*)list)) {
+        if (*(int*)list != 0 && !DerefAtomic((QBasicAtomicInt*)*(int*)list)) {
             FreeListData(list, (QListData.Data*)*(int*)list);
         }
     }
@@ -247,10 +247,10 @@ internal partial class Module1
     internal static unsafe void ClearListNodes(StringList* list)
     {
         QListData.Data* data;
-        StringList.Node* source = (StringList.Node*)DetachList((QListData*)list);
-        data = ListDataPointer((QListData*)list);
-        kxw(list, (StringList.Node*)DetachList((QListData*)list), (StringList.Node*)ListBegin((QListData*)list), source);
-        if (!AtomicIsNotZero((QBasicAtomicInt*)data)) {
+        StringList.Node* source = (StringList.Node*)ListBegin((QListData*)list);
+        data = ListDataDetach((QListData*)list);
+        kxw(list, (StringList.Node*)ListBegin((QListData*)list), (StringList.Node*)ListEnd((QListData*)list), source);
+        if (!DerefAtomic((QBasicAtomicInt*)data)) {
             FreeListData(list, data);
         }
     }
@@ -258,13 +258,13 @@ internal partial class Module1
     /// <summary>
     /// Destroys the strings between the begin and end indices (offsets 8 and 12) in the node array
     /// that starts at byte 20, four bytes per node, and frees the block only if the reference count
-    /// can be swapped from zero.
+    /// is zero.
     /// </summary>
     internal static unsafe void FreeListData(StringList* list, QListData.Data* data)
     {
         // Example: begin 2, end 5 covers the nodes at data+28 through data+40.
         DestroyListNodes(list, (StringList.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (StringList.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
-        if (AtomicCompareAndSwap((QBasicAtomicInt*)data, 0)) {
+        if (AtomicEquals((QBasicAtomicInt*)data, 0)) {
             qFree((void*)data);
         }
     }
@@ -658,7 +658,7 @@ internal partial class Module1
 
     internal static unsafe void ReleaseObjectList(jm* list)
     {
-        if (*(int*)list != 0 && !AtomicIsNotZero((QBasicAtomicInt*)*(int*)list)) {
+        if (*(int*)list != 0 && !DerefAtomic((QBasicAtomicInt*)*(int*)list)) {
             FreeObjectListData(list, (QListData.Data*)*(int*)list);
         }
     }
@@ -679,15 +679,15 @@ internal partial class Module1
 
     internal static unsafe void ClearPointerList(kr* list)
     {
-        // The list is detached only when the shared-state check on its data block passes.
-        if (AtomicTestAndSetBool((QBasicAtomicInt*)*(int*)list, 1)) {
+        // The list is detached only when its data is shared, that is when the count is not 1.
+        if (AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1)) {
             ClearPointerListNodes(list);
         }
     }
 
     internal static unsafe void ClearStringHash(NativeCell* hash)
     {
-        if (AtomicTestAndSetBool((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
+        if (AtomicNotEquals((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
             lay(hash);
         }
     }
@@ -705,14 +705,14 @@ internal partial class Module1
     internal static unsafe void FreeObjectListData(jm* list, QListData.Data* data)
     {
         DestroyObjectNodes(list, (jm.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (jm.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
-        if (AtomicCompareAndSwap((QBasicAtomicInt*)data, 0)) {
+        if (AtomicEquals((QBasicAtomicInt*)data, 0)) {
             qFree((void*)data);
         }
     }
 
     internal static unsafe void ReleasePointerList(kr* list)
     {
-        if (*(int*)list != 0 && !AtomicIsNotZero((QBasicAtomicInt*)*(int*)list)) {
+        if (*(int*)list != 0 && !DerefAtomic((QBasicAtomicInt*)*(int*)list)) {
             FreePointerListData(list, (QListData.Data*)*(int*)list);
         }
     }
@@ -720,10 +720,10 @@ internal partial class Module1
     internal static unsafe void ClearPointerListNodes(kr* list)
     {
         QListData.Data* data;
-        kr.Node* source = (kr.Node*)DetachList((QListData*)list);
-        data = ListDataPointer((QListData*)list);
-        CopyPointerNodes(list, (kr.Node*)DetachList((QListData*)list), (kr.Node*)ListBegin((QListData*)list), source);
-        if (!AtomicIsNotZero((QBasicAtomicInt*)data)) {
+        kr.Node* source = (kr.Node*)ListBegin((QListData*)list);
+        data = ListDataDetach((QListData*)list);
+        CopyPointerNodes(list, (kr.Node*)ListBegin((QListData*)list), (kr.Node*)ListEnd((QListData*)list), source);
+        if (!DerefAtomic((QBasicAtomicInt*)data)) {
             FreePointerListData(list, data);
         }
     }
@@ -741,7 +741,7 @@ internal partial class Module1
     internal static unsafe bool MatchStringHashNode(kw* node, uint hash, QString* key)
     {
         int matched;
-        if ((int)hash == *(int*)((nint)node + 4) && StringStartsWith(key, (QString*)((nint)node + 8))) {
+        if ((int)hash == *(int*)((nint)node + 4) && StringEquals(key, (QString*)((nint)node + 8))) {
             matched = 1;
         } else {
             matched = 0;
@@ -774,7 +774,7 @@ internal partial class Module1
     internal static unsafe void FreePointerListData(kr* list, QListData.Data* data)
     {
         DestroyPointerNodes(list, (kr.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (kr.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
-        if (AtomicCompareAndSwap((QBasicAtomicInt*)data, 0)) {
+        if (AtomicEquals((QBasicAtomicInt*)data, 0)) {
             qFree((void*)data);
         }
     }
@@ -814,7 +814,7 @@ internal partial class Module1
                 node = next;
             }
         }
-        HashDetach(data);
+        HashDestroyAndFree(data);
     }
 
     internal static unsafe void* DeleteListViewItem(QStyleOptionQ3ListViewItem* item, uint flags)
@@ -843,7 +843,7 @@ internal partial class Module1
     internal static unsafe void RemoveStringHashNode(NativeCell* hash, kw* node)
     {
         DeleteStringHashNode(node, 0u);
-        HashInsertNode((QHashData*)*(int*)hash, (void*)node);
+        HashFreeNode((QHashData*)*(int*)hash, (void*)node);
     }
 
     internal static unsafe void* DeleteStringHashNode(kw* node, uint flags)
@@ -877,7 +877,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseStringHash(NativeCell* hash)
     {
-        if (!AtomicIsNotZero((QBasicAtomicInt*)(*(int*)hash + 8))) {
+        if (!DerefAtomic((QBasicAtomicInt*)(*(int*)hash + 8))) {
             ClearStringHashBuckets(hash, (QHashData*)*(int*)hash);
         }
     }
@@ -1000,14 +1000,14 @@ internal partial class Module1
 
     internal static unsafe void ClearList(StringList* list)
     {
-        if (AtomicTestAndSetBool((QBasicAtomicInt*)*(int*)list, 1)) {
+        if (AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1)) {
             ClearListNodes(list);
         }
     }
 
     internal static unsafe void ClearDoubleHash(mw* hash)
     {
-        if (AtomicTestAndSetBool((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
+        if (AtomicNotEquals((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
             lds(hash);
         }
     }
@@ -1022,7 +1022,7 @@ internal partial class Module1
     internal static unsafe bool MatchDoubleHashNode(my* node, uint hash, QString* key)
     {
         int matched;
-        if ((int)hash == *(int*)((nint)node + 4) && StringStartsWith(key, (QString*)((nint)node + 8))) {
+        if ((int)hash == *(int*)((nint)node + 4) && StringEquals(key, (QString*)((nint)node + 8))) {
             matched = 1;
         } else {
             matched = 0;
@@ -1064,7 +1064,7 @@ internal partial class Module1
                 node = next;
             }
         }
-        HashDetach(data);
+        HashDestroyAndFree(data);
     }
 
     internal static unsafe my* ToDoubleHashNode(QHashData.Node* node)
@@ -1076,7 +1076,7 @@ internal partial class Module1
     internal static unsafe void RemoveDoubleHashNode(mw* hash, my* node)
     {
         DeleteDoubleHashNode(node, 0u);
-        HashInsertNode((QHashData*)*(int*)hash, (void*)node);
+        HashFreeNode((QHashData*)*(int*)hash, (void*)node);
     }
 
     /// <summary>
@@ -1243,7 +1243,7 @@ internal partial class Module1
 
     internal static unsafe void ClearIntList(IntList* list)
     {
-        if (AtomicTestAndSetBool((QBasicAtomicInt*)*(int*)list, 1)) {
+        if (AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1)) {
             ClearIntListNodes(list);
         }
     }
@@ -1254,7 +1254,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseDoubleHashBuckets(mw* hash)
     {
-        if (!AtomicIsNotZero((QBasicAtomicInt*)(*(int*)hash + 8))) {
+        if (!DerefAtomic((QBasicAtomicInt*)(*(int*)hash + 8))) {
             ClearDoubleHashBuckets(hash, (QHashData*)*(int*)hash);
         }
     }
@@ -1264,7 +1264,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseIntList(IntList* list)
     {
-        if (*(int*)list != 0 && !AtomicIsNotZero((QBasicAtomicInt*)*(int*)list)) {
+        if (*(int*)list != 0 && !DerefAtomic((QBasicAtomicInt*)*(int*)list)) {
             FreeIntListData(list, (QListData.Data*)*(int*)list);
         }
     }
@@ -1272,10 +1272,10 @@ internal partial class Module1
     internal static unsafe void ClearIntListNodes(IntList* list)
     {
         QListData.Data* data;
-        IntList.Node* source = (IntList.Node*)DetachList((QListData*)list);
-        data = ListDataPointer((QListData*)list);
-        CopyIntNodes(list, (IntList.Node*)DetachList((QListData*)list), (IntList.Node*)ListBegin((QListData*)list), source);
-        if (!AtomicIsNotZero((QBasicAtomicInt*)data)) {
+        IntList.Node* source = (IntList.Node*)ListBegin((QListData*)list);
+        data = ListDataDetach((QListData*)list);
+        CopyIntNodes(list, (IntList.Node*)ListBegin((QListData*)list), (IntList.Node*)ListEnd((QListData*)list), source);
+        if (!DerefAtomic((QBasicAtomicInt*)data)) {
             FreeIntListData(list, data);
         }
     }
@@ -1292,7 +1292,7 @@ internal partial class Module1
     internal static unsafe void FreeIntListData(IntList* list, QListData.Data* data)
     {
         DestroyIntNodes(list, (IntList.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (IntList.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
-        if (AtomicCompareAndSwap((QBasicAtomicInt*)data, 0)) {
+        if (AtomicEquals((QBasicAtomicInt*)data, 0)) {
             qFree((void*)data);
         }
     }

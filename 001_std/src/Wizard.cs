@@ -155,7 +155,7 @@ internal partial class Module1
     internal static unsafe void kxw(StringList* list, StringList.Node* from, StringList.Node* to, StringList.Node* source)
     {
         for (; from != to; from++, source++) {
-            PrependString((QString*)from, (QString*)source);
+            CopyString((QString*)from, (QString*)source);
         }
     }
 
@@ -168,7 +168,7 @@ internal partial class Module1
         if (count != 0) {
             ClearList(list);
             StringList.Node* nodes = (StringList.Node*)ListGrow((QListData*)list, count);
-            kxw(list, nodes, nodes + count, (StringList.Node*)DetachList((QListData*)other));
+            kxw(list, nodes, nodes + count, (StringList.Node*)ListBegin((QListData*)other));
         }
         return list;
     }
@@ -202,14 +202,14 @@ internal partial class Module1
     internal static unsafe void DuplicateStringHashNode(void* node, void* copy)
     {
         *(int*)((nint)copy + 4) = *(int*)((nint)node + 4);
-        PrependString((QString*)((nint)copy + 8), (QString*)((nint)node + 8));
-        PrependString((QString*)((nint)copy + 12), (QString*)((nint)node + 12));
+        CopyString((QString*)((nint)copy + 8), (QString*)((nint)node + 8));
+        CopyString((QString*)((nint)copy + 12), (QString*)((nint)node + 12));
     }
 
     internal static unsafe void DuplicateDoubleHashNode(void* node, void* copy)
     {
         *(int*)((nint)copy + 4) = *(int*)((nint)node + 4);
-        PrependString((QString*)((nint)copy + 8), (QString*)((nint)node + 8));
+        CopyString((QString*)((nint)copy + 8), (QString*)((nint)node + 8));
         *(double*)((nint)copy + 16) = *(double*)((nint)node + 16);
     }
 
@@ -221,7 +221,7 @@ internal partial class Module1
     {
         QHashData* data = (QHashData*)*(int*)hash;
         QHashData* copy = HashDetachHelper(data, &DuplicateStringHashNode, 16);
-        if (!AtomicIsNotZero((QBasicAtomicInt*)((nint)data + 8))) {
+        if (!DerefAtomic((QBasicAtomicInt*)((nint)data + 8))) {
             ClearStringHashBuckets(hash, data);
         }
         *(int*)hash = (int)copy;
@@ -234,7 +234,7 @@ internal partial class Module1
     {
         QHashData* data = (QHashData*)*(int*)hash;
         QHashData* copy = HashDetachHelper(data, &DuplicateDoubleHashNode, 24);
-        if (!AtomicIsNotZero((QBasicAtomicInt*)((nint)data + 8))) {
+        if (!DerefAtomic((QBasicAtomicInt*)((nint)data + 8))) {
             ClearDoubleHashBuckets(hash, data);
         }
         *(int*)hash = (int)copy;

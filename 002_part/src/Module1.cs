@@ -52,13 +52,13 @@ internal partial class Module1
     /// Copies shared data only when the reference count is not 1. A list with a single owner is
     /// written in place.
     /// </summary>
-    internal static unsafe void ListDetach(ListHandle* self) { if (TestAndSetRelaxed((QBasicAtomicInt*)*(int*)self, 1)) ListDetachHelper(self); }
+    internal static unsafe void ListDetach(ListHandle* self) { if (AtomicNotEquals((QBasicAtomicInt*)*(int*)self, 1)) ListDetachHelper(self); }
     /// <summary>
     /// Destroys the string nodes from the begin slot to the end slot, read from header offsets 8
     /// and 12. Node storage starts at header offset 20 and each slot is 4 bytes. The block itself
     /// is freed only when the reference count is still zero at that point.
     /// </summary>
-    internal static unsafe void ListDealloc(ListHandle* self, QListData.Data* data) { ListNodeDestruct(self, (ListHandle.Node*)((sbyte*)data+20+*(int*)((sbyte*)data+8)*4), (ListHandle.Node*)((sbyte*)data+20+*(int*)((sbyte*)data+12)*4)); if (TestAndSetOrdered((QBasicAtomicInt*)data, 0)) qFree(data); }
+    internal static unsafe void ListDealloc(ListHandle* self, QListData.Data* data) { ListNodeDestruct(self, (ListHandle.Node*)((sbyte*)data+20+*(int*)((sbyte*)data+8)*4), (ListHandle.Node*)((sbyte*)data+20+*(int*)((sbyte*)data+12)*4)); if (AtomicEquals((QBasicAtomicInt*)data, 0)) qFree(data); }
     /// <summary>
     /// Walks backwards, destroying from the last node down to the first one.
     /// </summary>
@@ -94,7 +94,7 @@ internal partial class Module1
     /// another owner shares.
     /// </summary>
     internal static unsafe sbyte* ByteBufferData(ByteBuffer* self) { ByteBufferDetach(self); sbyte* data=(sbyte*)(*(int*)self+16); return data; }
-    internal static unsafe void ByteBufferDetach(ByteBuffer* self) { if (TestAndSetRelaxed((QBasicAtomicInt*)*(int*)self, 1)) ByteBufferDetachHelper(self); }
+    internal static unsafe void ByteBufferDetach(ByteBuffer* self) { if (AtomicNotEquals((QBasicAtomicInt*)*(int*)self, 1)) ByteBufferDetachHelper(self); }
     internal static unsafe void ByteBufferSetAt(ByteBuffer* self, int i, sbyte* value) { qt_noop(); var ch=*value; *(sbyte*)(ByteBufferData(self)+i)=ch; }
     internal static unsafe int ByteBufferHeaderSize(ByteBuffer* self) { var size=(int)((sbyte*)self+17-(sbyte*)self); return size; }
     /// <summary>
@@ -106,8 +106,8 @@ internal partial class Module1
     /// <summary>
     /// Stores the combo's value at offset 20, which is the same field that SetIndex writes.
     /// </summary>
-    internal static unsafe void JtagTckDialogAccept(JtagTckDialog* self) { *(int*)((byte*)self+20)=ComboBoxCount((QComboBox*)*(int*)((byte*)self+24+16)); }
-    internal static unsafe void JtagTckDialogGetIndex(JtagTckDialog* self, uint* fs2TckIndex) { *fs2TckIndex=(uint)ComboBoxCount((QComboBox*)*(int*)((byte*)self+24+16)); }
+    internal static unsafe void JtagTckDialogAccept(JtagTckDialog* self) { *(int*)((byte*)self+20)=ComboBoxCurrentIndex((QComboBox*)*(int*)((byte*)self+24+16)); }
+    internal static unsafe void JtagTckDialogGetIndex(JtagTckDialog* self, uint* fs2TckIndex) { *fs2TckIndex=(uint)ComboBoxCurrentIndex((QComboBox*)*(int*)((byte*)self+24+16)); }
     /// <summary>
     /// Keeps the stored index and the combo selection in step. The field is written first and then
     /// read back into the combo.
@@ -143,12 +143,12 @@ internal partial class Module1
     /// Hides or shows the dependent widget, then recomputes the operation. The widget is hidden
     /// only when value is 0.
     /// </summary>
-    internal static unsafe void OnFirstOptionChanged(MidaTec* self, int value) { if (value==0) WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+108), false); else WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+108), true); MainWindowUpdateOperation(self, ComboBoxCount((QComboBox*)*(int*)((byte*)self+196+28))); }
-    internal static unsafe void OnSecondOptionChanged(MidaTec* self, int value) { MainWindowUpdateOperation(self, ComboBoxCount((QComboBox*)*(int*)((byte*)self+196+28))); }
+    internal static unsafe void OnFirstOptionChanged(MidaTec* self, int value) { if (value==0) WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+108), false); else WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+108), true); MainWindowUpdateOperation(self, ComboBoxCurrentIndex((QComboBox*)*(int*)((byte*)self+196+28))); }
+    internal static unsafe void OnSecondOptionChanged(MidaTec* self, int value) { MainWindowUpdateOperation(self, ComboBoxCurrentIndex((QComboBox*)*(int*)((byte*)self+196+28))); }
     /// <summary>
     /// Both dependent widgets follow value together, and are hidden only when it is 0.
     /// </summary>
-    internal static unsafe void OnThirdOptionChanged(MidaTec* self, int value) { if (value==0) { WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+92), false); WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+88), false); } else { WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+88), true); WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+92), true); } MainWindowUpdateOperation(self, ComboBoxCount((QComboBox*)*(int*)((byte*)self+196+28))); }
+    internal static unsafe void OnThirdOptionChanged(MidaTec* self, int value) { if (value==0) { WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+92), false); WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+88), false); } else { WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+88), true); WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+92), true); } MainWindowUpdateOperation(self, ComboBoxCurrentIndex((QComboBox*)*(int*)((byte*)self+196+28))); }
     internal static unsafe void MainWindowEmptySlot(MidaTec* self) { }
     internal static unsafe QStringList* StringListAppendList(QStringList* self, QStringList* other) { ListAppendList((ListHandle*)self, (ListHandle*)other); var result=self; return result; }
     internal static unsafe int TextRangeValue(TextRange* self) { var result=*(int*)self; return result; }

@@ -49,9 +49,9 @@ internal unsafe partial class Module1
     /// The last host has gone: the native exit work runs.
     /// </summary>
     internal static void ReleaseLastHost() { NativeExitCallback(null); }
-    internal static bool DerefAtomic(QBasicAtomicInt* atomic) => Core.AtomicIsNotZero(atomic);
-    internal static bool TestAndSetRelaxed(QBasicAtomicInt* atomic, int value) => Core.AtomicTestAndSetBool(atomic, value);
-    internal static bool TestAndSetOrdered(QBasicAtomicInt* atomic, int value) => Core.AtomicCompareAndSwap(atomic, value);
+    internal static bool DerefAtomic(QBasicAtomicInt* atomic) => Core.DerefAtomic(atomic);
+    internal static bool AtomicNotEquals(QBasicAtomicInt* atomic, int value) => Core.AtomicNotEquals(atomic, value);
+    internal static bool AtomicEquals(QBasicAtomicInt* atomic, int value) => Core.AtomicEquals(atomic, value);
     internal static void* qMalloc(uint size) => Core.qMalloc(size);
     internal static void qFree(void* block) => Core.qFree(block);
     internal static void delete(void* block) => Core.delete(block);
@@ -60,19 +60,19 @@ internal unsafe partial class Module1
     internal static void ListInit(ListHandle* list) => Core.kxd(list);
     internal static void ListAppendList(ListHandle* list, ListHandle* other) => Core.lfl(list, other);
     internal static void** ListAtIndex(QListData* list, int i) => Core.ListAt(list, i);
-    internal static void** ListBegin(QListData* list) => Core.DetachList(list);
-    internal static void** ListEnd(QListData* list) => Core.ListBegin(list);
+    internal static void** ListBegin(QListData* list) => Core.ListBegin(list);
+    internal static void** ListEnd(QListData* list) => Core.ListEnd(list);
     internal static int ListCount(QListData* list) => Core.ListSize(list);
-    internal static QListData.Data* ListDataDetach(QListData* list) => Core.ListDataPointer(list);
+    internal static QListData.Data* ListDataDetach(QListData* list) => Core.ListDataDetach(list);
     internal static void StringListDestroy(QStringList* list) => Core.ReleaseStringList(list);
     /// <summary>
     /// Detaches the list, then puts a copy of the string in a new node at its end.
     /// </summary>
-    internal static void ListAppend(ListHandle* list, QString* text) { ListDetach(list); Core.PrependString((QString*)Core.ListGrow((QListData*)list, 1), text); }
+    internal static void ListAppend(ListHandle* list, QString* text) { ListDetach(list); Core.CopyString((QString*)Core.ListGrow((QListData*)list, 1), text); }
     /// <summary>
     /// The combo box's selected index.
     /// </summary>
-    internal static int ComboBoxCount(QComboBox* combo) => Widget.Of(combo).Current;
+    internal static int ComboBoxCurrentIndex(QComboBox* combo) => Widget.Of(combo).Current;
     internal static void ComboBoxSetCurrentIndex(QComboBox* combo, int index) => Core.SetComboBoxCurrentIndex(combo, index);
     internal static void WidgetSetVisible(QWidget* widget, bool visible) => Widget.Of(widget).Visible=visible;
     internal static void LineEditSetText(int lineEdit, QString* text) => Widget.Of((void*)lineEdit).Text=Core.StringText(text);

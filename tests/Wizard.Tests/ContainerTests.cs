@@ -69,7 +69,7 @@ public unsafe class ContainerTests
         Assert.Equal(2, *pixmap);
 
         var data = (QListData.Data*)*(int*)&first;
-        Assert.False(Module1.AtomicIsNotZero((QBasicAtomicInt*)data));
+        Assert.False(Module1.DerefAtomic((QBasicAtomicInt*)data));
         Module1.FreeListData(&first, data);
         Assert.Equal("text0", Module1.StringText((QString*)copy));
         Assert.Equal("text36", Module1.StringText((QString*)((nint)copy + 36)));

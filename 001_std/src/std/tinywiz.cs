@@ -53,19 +53,19 @@ internal partial class Module1
     // The stacked widget pointer sits at byte offset 20 of the widget and the combo box at offset
     // 24; every navigation helper here relies on that layout.
     QWidget* page = StackedWidgetAt((QStackedWidget*)*(int*)((nint)widget + 20), index);
-    AddStackedWidget((QStackedWidget*)*(int*)((nint)widget + 20), page);
-    SetComboBoxIndex((QComboBox*)*(int*)((nint)widget + 24), index);
+    RemoveStackedWidget((QStackedWidget*)*(int*)((nint)widget + 20), page);
+    RemoveComboBoxItem((QComboBox*)*(int*)((nint)widget + 24), index);
   }
 
   internal unsafe static int GetPageCount(MultiPageWidget* widget)
   {
-    int result = StackedWidgetIndex((QStackedWidget*)*(int*)((nint)widget + 20));
+    int result = StackedWidgetCount((QStackedWidget*)*(int*)((nint)widget + 20));
     return result;
   }
 
   internal unsafe static int GetCurrentIndex(MultiPageWidget* widget)
   {
-    int result = StackedWidgetCount((QStackedWidget*)*(int*)((nint)widget + 20));
+    int result = StackedWidgetCurrentIndex((QStackedWidget*)*(int*)((nint)widget + 20));
     return result;
   }
 
@@ -120,7 +120,7 @@ internal partial class Module1
 
   internal unsafe static void ClearResults(checkAndCalc* page)
   {
-    DestroyListWidget((QListWidget*)*(int*)((nint)page + 20 + 40));
+    ClearListWidget((QListWidget*)*(int*)((nint)page + 20 + 40));
   }
 
   internal unsafe static void SetResultsEnabled(checkAndCalc* page, [MarshalAs(UnmanagedType.U1)] bool status)
@@ -216,22 +216,21 @@ internal partial class Module1
     // The record is a run of 4-byte string slots at offsets 0 to 20, a 12-byte pixmap at 24 and
     // one more string at 36, so each field is copied at its own offset; the offsets must track the
     // native layout.
-    Module1.PrependString((QString*)target, (QString*)d);
-    Module1.PrependString((QString*)((nint)target + 4), (QString*)((nint)d + 4));
-    Module1.PrependString((QString*)((nint)target + 8), (QString*)((nint)d + 8));
-    Module1.PrependString((QString*)((nint)target + 12), (QString*)((nint)d + 12));
-    Module1.PrependString((QString*)((nint)target + 16), (QString*)((nint)d + 16));
-    Module1.PrependString((QString*)((nint)target + 20), (QString*)((nint)d + 20));
+    Module1.CopyString((QString*)target, (QString*)d);
+    Module1.CopyString((QString*)((nint)target + 4), (QString*)((nint)d + 4));
+    Module1.CopyString((QString*)((nint)target + 8), (QString*)((nint)d + 8));
+    Module1.CopyString((QString*)((nint)target + 12), (QString*)((nint)d + 12));
+    Module1.CopyString((QString*)((nint)target + 16), (QString*)((nint)d + 16));
+    Module1.CopyString((QString*)((nint)target + 20), (QString*)((nint)d + 20));
     Module1.CopyPixmapData((QPixmap*)((nint)target + 24), (QPixmap*)((nint)d + 24));
-    Module1.PrependString((QString*)((nint)target + 36), (QString*)((nint)d + 36));
+    Module1.CopyString((QString*)((nint)target + 36), (QString*)((nint)d + 36));
     return target;
   }
 
   internal unsafe static void ReleaseList(QuestionList* list)
   {
-    // The list body is only torn down when this atomic test-and-set on the shared reference
-    // succeeds.
-    if ( AtomicTestAndSetBool((QBasicAtomicInt*)*(int*)list, 1) )
+    // The list is detached only when its data is shared, that is when the count is not 1.
+    if ( AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1) )
       {
         DetachList(list);
       }
@@ -239,12 +238,12 @@ internal partial class Module1
 
   internal unsafe static void DetachList(QuestionList* list)
   {
-    QuestionList.Node* begin = (QuestionList.Node*)DetachList((QListData*)list);
-    QListData.Data* data = ListDataPointer((QListData*)list);
-    CopyListNodes(list, (QuestionList.Node*)DetachList((QListData*)list), (QuestionList.Node*)ListBegin((QListData*)list), begin);
+    QuestionList.Node* begin = (QuestionList.Node*)ListBegin((QListData*)list);
+    QListData.Data* data = ListDataDetach((QListData*)list);
+    CopyListNodes(list, (QuestionList.Node*)ListBegin((QListData*)list), (QuestionList.Node*)ListEnd((QListData*)list), begin);
     // The old data block is freed only once its reference count has reached zero, so a block still
     // shared with another list stays alive.
-    if ( !AtomicIsNotZero((QBasicAtomicInt*)data) )
+    if ( !DerefAtomic((QBasicAtomicInt*)data) )
       FreeListData(list, data);
   }
 
@@ -255,9 +254,8 @@ internal partial class Module1
     QuestionList.Node* from = (QuestionList.Node*)((nint)d + 20 + *(int*)((nint)d + 8) * 4);
     QuestionList.Node* to = (QuestionList.Node*)((nint)d + 20 + *(int*)((nint)d + 12) * 4);
     DestroyNodes(list, from, to);
-    // The memory is released only if the count can be swapped to 0, so a concurrent holder keeps
-    // it.
-    if ( AtomicCompareAndSwap((QBasicAtomicInt*)d, 0) )
+    // The memory is released only if the count is 0, so a holder that still counts keeps it.
+    if ( AtomicEquals((QBasicAtomicInt*)d, 0) )
       {
         qFree((void*)d);
       }
