@@ -58,7 +58,7 @@ internal partial class Module1
     [SpecialName]
     internal static unsafe QStringList* AssignStringList(QStringList* target, QStringList* other)
     {
-        kxd((StringList*)target, (StringList*)other);
+        AssignList((StringList*)target, (StringList*)other);
         return target;
     }
 
@@ -244,12 +244,12 @@ internal partial class Module1
     /// Detaches the list so it owns its own block, then frees the old shared block if this list
     /// held its last reference.
     /// </summary>
-    internal static unsafe void ClearListNodes(StringList* list)
+    internal static unsafe void DetachListHelper(StringList* list)
     {
         QListData.Data* data;
         StringList.Node* source = (StringList.Node*)ListBegin((QListData*)list);
         data = ListDataDetach((QListData*)list);
-        kxw(list, (StringList.Node*)ListBegin((QListData*)list), (StringList.Node*)ListEnd((QListData*)list), source);
+        CopyStringNodes(list, (StringList.Node*)ListBegin((QListData*)list), (StringList.Node*)ListEnd((QListData*)list), source);
         if (!DerefAtomic((QBasicAtomicInt*)data)) {
             FreeListData(list, data);
         }
@@ -672,23 +672,23 @@ internal partial class Module1
         if (index < 0 || index >= ListSize((QListData*)list)) {
             result = null;
         } else {
-            result = (customLineEdit*)*(int*)lar((kr.Node*)ListAt((QListData*)list, index));
+            result = (customLineEdit*)*(int*)LineEditNodeValue((kr.Node*)ListAt((QListData*)list, index));
         }
         return result;
     }
 
-    internal static unsafe void ClearPointerList(kr* list)
+    internal static unsafe void DetachPointerList(kr* list)
     {
         // The list is detached only when its data is shared, that is when the count is not 1.
         if (AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1)) {
-            ClearPointerListNodes(list);
+            DetachPointerListHelper(list);
         }
     }
 
-    internal static unsafe void ClearStringHash(NativeCell* hash)
+    internal static unsafe void DetachStringHash(NativeCell* hash)
     {
         if (AtomicNotEquals((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
-            lay(hash);
+            DetachStringHashHelper(hash);
         }
     }
 
@@ -717,7 +717,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ClearPointerListNodes(kr* list)
+    internal static unsafe void DetachPointerListHelper(kr* list)
     {
         QListData.Data* data;
         kr.Node* source = (kr.Node*)ListBegin((QListData*)list);
@@ -788,7 +788,7 @@ internal partial class Module1
     /// until it reaches the data block itself, which serves as the end sentinel. Afterwards the
     /// data block is released.
     /// </summary>
-    internal static unsafe void ClearStringHashBuckets(NativeCell* hash, QHashData* data)
+    internal static unsafe void FreeStringHashData(NativeCell* hash, QHashData* data)
     {
         kw* node;
         int remaining;
@@ -848,7 +848,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteStringHashNode(kw* node, uint flags)
     {
-        lbo(node);
+        DestroyStringHashNode(node);
         if ((flags & 1u) != 0u) {
             delete((void*)node);
         }
@@ -878,7 +878,7 @@ internal partial class Module1
     internal static unsafe void ReleaseStringHash(NativeCell* hash)
     {
         if (!DerefAtomic((QBasicAtomicInt*)(*(int*)hash + 8))) {
-            ClearStringHashBuckets(hash, (QHashData*)*(int*)hash);
+            FreeStringHashData(hash, (QHashData*)*(int*)hash);
         }
     }
 
@@ -998,17 +998,17 @@ internal partial class Module1
         return f;
     }
 
-    internal static unsafe void ClearList(StringList* list)
+    internal static unsafe void DetachList(StringList* list)
     {
         if (AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1)) {
-            ClearListNodes(list);
+            DetachListHelper(list);
         }
     }
 
-    internal static unsafe void ClearDoubleHash(mw* hash)
+    internal static unsafe void DetachDoubleHash(mw* hash)
     {
         if (AtomicNotEquals((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
-            lds(hash);
+            DetachDoubleHashHelper(hash);
         }
     }
 
@@ -1038,10 +1038,10 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Same walk as ClearStringHashBuckets, for the hash whose nodes carry a string key and a
+    /// Same walk as FreeStringHashData, for the hash whose nodes carry a string key and a
     /// double.
     /// </summary>
-    internal static unsafe void ClearDoubleHashBuckets(mw* hash, QHashData* data)
+    internal static unsafe void FreeDoubleHashData(mw* hash, QHashData* data)
     {
         my* node;
         int remaining;
@@ -1096,9 +1096,9 @@ internal partial class Module1
         DestroyString((QString*)((nint)node + 8));
     }
 
-    internal static unsafe QStringList* CopyStringList(QStringList* list)
+    internal static unsafe QStringList* InitStringList(QStringList* list)
     {
-        kxd((StringList*)list);
+        InitList((StringList*)list);
         return list;
     }
 
@@ -1241,10 +1241,10 @@ internal partial class Module1
         return d;
     }
 
-    internal static unsafe void ClearIntList(IntList* list)
+    internal static unsafe void DetachIntList(IntList* list)
     {
         if (AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1)) {
-            ClearIntListNodes(list);
+            DetachIntListHelper(list);
         }
     }
 
@@ -1252,10 +1252,10 @@ internal partial class Module1
     /// Same rule as ReleaseStringHash: buckets are torn down only once the count at offset 8 has
     /// dropped to zero.
     /// </summary>
-    internal static unsafe void ReleaseDoubleHashBuckets(mw* hash)
+    internal static unsafe void ReleaseDoubleHash(mw* hash)
     {
         if (!DerefAtomic((QBasicAtomicInt*)(*(int*)hash + 8))) {
-            ClearDoubleHashBuckets(hash, (QHashData*)*(int*)hash);
+            FreeDoubleHashData(hash, (QHashData*)*(int*)hash);
         }
     }
 
@@ -1269,7 +1269,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ClearIntListNodes(IntList* list)
+    internal static unsafe void DetachIntListHelper(IntList* list)
     {
         QListData.Data* data;
         IntList.Node* source = (IntList.Node*)ListBegin((QListData*)list);
@@ -1312,14 +1312,14 @@ internal partial class Module1
 
     internal static unsafe QStringList* ConcatStringList(QStringList* list, QStringList* other)
     {
-        lfl((StringList*)list, (StringList*)other);
+        AppendList((StringList*)list, (StringList*)other);
         QStringList* result = list;
         return result;
     }
 
     internal static unsafe void ReleaseDoubleHashWrapper(qf* wrapper)
     {
-        ReleaseDoubleHashBuckets((mw*)wrapper);
+        ReleaseDoubleHash((mw*)wrapper);
     }
 
     internal static unsafe void ResetWizard(MCEWizard* wizard)
@@ -1361,7 +1361,7 @@ internal partial class Module1
         return count;
     }
 
-    internal static unsafe int GetListCount2(StringList* list)
+    internal static unsafe int GetListCount(StringList* list)
     {
         int count = ListSize((QListData*)list);
         return count;

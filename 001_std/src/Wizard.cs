@@ -119,7 +119,7 @@ internal partial class Module1
         return (int*)node;
     }
 
-    internal static unsafe customLineEdit** lar(kr.Node* node)
+    internal static unsafe customLineEdit** LineEditNodeValue(kr.Node* node)
     {
         return (customLineEdit**)node;
     }
@@ -127,7 +127,7 @@ internal partial class Module1
     /// <summary>
     /// An empty list with its own data.
     /// </summary>
-    internal static unsafe StringList* kxd(StringList* list)
+    internal static unsafe StringList* InitList(StringList* list)
     {
         byte* data = (byte*)qMalloc(20);
         *(int*)data = 1;
@@ -139,7 +139,7 @@ internal partial class Module1
     /// <summary>
     /// The list shares the other's data and drops its own.
     /// </summary>
-    internal static unsafe StringList* kxd(StringList* list, StringList* other)
+    internal static unsafe StringList* AssignList(StringList* list, StringList* other)
     {
         if (*(int*)list != *(int*)other) {
             AtomicRef((QBasicAtomicInt*)*(int*)other);
@@ -152,7 +152,7 @@ internal partial class Module1
     /// <summary>
     /// Each node from..to gets a copy of the string in the node at the same place from source.
     /// </summary>
-    internal static unsafe void kxw(StringList* list, StringList.Node* from, StringList.Node* to, StringList.Node* source)
+    internal static unsafe void CopyStringNodes(StringList* list, StringList.Node* from, StringList.Node* to, StringList.Node* source)
     {
         for (; from != to; from++, source++) {
             CopyString((QString*)from, (QString*)source);
@@ -162,13 +162,13 @@ internal partial class Module1
     /// <summary>
     /// Appends copies of the other list's strings.
     /// </summary>
-    internal static unsafe StringList* lfl(StringList* list, StringList* other)
+    internal static unsafe StringList* AppendList(StringList* list, StringList* other)
     {
         int count = ListSize((QListData*)other);
         if (count != 0) {
-            ClearList(list);
+            DetachList(list);
             StringList.Node* nodes = (StringList.Node*)ListGrow((QListData*)list, count);
-            kxw(list, nodes, nodes + count, (StringList.Node*)ListBegin((QListData*)other));
+            CopyStringNodes(list, nodes, nodes + count, (StringList.Node*)ListBegin((QListData*)other));
         }
         return list;
     }
@@ -193,7 +193,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void lbo(kw* node)
+    internal static unsafe void DestroyStringHashNode(kw* node)
     {
         DestroyString((QString*)((nint)node + 12));
         DestroyString((QString*)((nint)node + 8));
@@ -217,25 +217,25 @@ internal partial class Module1
     /// Gives the string hash its own copy of the nodes, and frees the old data if this was its last
     /// user.
     /// </summary>
-    internal static unsafe void lay(NativeCell* hash)
+    internal static unsafe void DetachStringHashHelper(NativeCell* hash)
     {
         QHashData* data = (QHashData*)*(int*)hash;
         QHashData* copy = HashDetachHelper(data, &DuplicateStringHashNode, 16);
         if (!DerefAtomic((QBasicAtomicInt*)((nint)data + 8))) {
-            ClearStringHashBuckets(hash, data);
+            FreeStringHashData(hash, data);
         }
         *(int*)hash = (int)copy;
     }
 
     /// <summary>
-    /// As lay, for the hash of doubles.
+    /// As DetachStringHashHelper, for the hash of doubles.
     /// </summary>
-    internal static unsafe void lds(mw* hash)
+    internal static unsafe void DetachDoubleHashHelper(mw* hash)
     {
         QHashData* data = (QHashData*)*(int*)hash;
         QHashData* copy = HashDetachHelper(data, &DuplicateDoubleHashNode, 24);
         if (!DerefAtomic((QBasicAtomicInt*)((nint)data + 8))) {
-            ClearDoubleHashBuckets(hash, data);
+            FreeDoubleHashData(hash, data);
         }
         *(int*)hash = (int)copy;
     }

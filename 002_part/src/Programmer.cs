@@ -12,7 +12,7 @@ internal partial class Module1
     internal static unsafe FS2PropDialog* NewFS2PropDialog() { var self=(FS2PropDialog*)Core.NewWidget(32); *(int*)((byte*)self+24+4)=(int)Core.NewWidget(20); return self; }
     internal static unsafe OptionsDialog* NewOptionsDialog() { var self=(OptionsDialog*)Core.NewWidget(56); *(int*)((byte*)self+20+16)=(int)Core.NewWidget(20); *(int*)((byte*)self+20+32)=(int)Core.NewWidget(20); return self; }
     internal static unsafe QString* NodeString(ListHandle.Node* node) => Core.StringNodeValue(node);
-    internal static unsafe void ListNodeCopy(ListHandle* self, ListHandle.Node* from, ListHandle.Node* to, ListHandle.Node* source) => Core.kxw(self, from, to, source);
+    internal static unsafe void ListNodeCopy(ListHandle* self, ListHandle.Node* from, ListHandle.Node* to, ListHandle.Node* source) => Core.CopyStringNodes(self, from, to, source);
     /// <summary>
     /// The buffer shares the other's data and drops its own.
     /// </summary>

@@ -57,8 +57,8 @@ internal unsafe partial class Module1
     internal static void delete(void* block) => Core.delete(block);
     internal static QString* StringAssign(QString* target, QString* source) => Core.AssignString(target, source);
     internal static void StringDetach(QString* text) => Core.DestroyString(text);
-    internal static void ListInit(ListHandle* list) => Core.kxd(list);
-    internal static void ListAppendList(ListHandle* list, ListHandle* other) => Core.lfl(list, other);
+    internal static void ListInit(ListHandle* list) => Core.InitList(list);
+    internal static void ListAppendList(ListHandle* list, ListHandle* other) => Core.AppendList(list, other);
     internal static void** ListAtIndex(QListData* list, int i) => Core.ListAt(list, i);
     internal static void** ListBegin(QListData* list) => Core.ListBegin(list);
     internal static void** ListEnd(QListData* list) => Core.ListEnd(list);

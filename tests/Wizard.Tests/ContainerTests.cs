@@ -56,12 +56,12 @@ public unsafe class ContainerTests
         *pixmap = 1;
         *(int*)((nint)question + 32) = (int)pixmap;
         QuestionList first, second;
-        Module1.kxd((StringList*)&first);
+        Module1.InitList((StringList*)&first);
         Push(&first, (int)question);
         *(int*)&second = *(int*)&first;
         Module1.AtomicRef((QBasicAtomicInt*)*(int*)&first);
 
-        Module1.ReleaseList(&second);
+        Module1.DetachList(&second);
         Assert.NotEqual(*(int*)&first, *(int*)&second);
         Assert.Equal(1, Module1.GetListCount(&second));
         var copy = (questionData*)*(int*)Module1.ListAt((QListData*)&second, 0);
@@ -89,17 +89,17 @@ public unsafe class ContainerTests
     public void StringListsShareDetachConcatenateAndFree()
     {
         StringList list, other;
-        Module1.CopyStringList((QStringList*)&list);
+        Module1.InitStringList((QStringList*)&list);
         Assert.Equal(0, Module1.GetListSize(&list));
         PushString(&list, "a");
         PushString(&list, "b");
         Assert.Equal("b", Module1.StringText(Module1.GetStringAt(&list, 1)));
-        Module1.CopyStringList((QStringList*)&other);
+        Module1.InitStringList((QStringList*)&other);
         Module1.AssignStringList((QStringList*)&other, (QStringList*)&list);
         Assert.Equal(*(int*)&list, *(int*)&other);
         Assert.Equal(2, Refs(&list));
 
-        Module1.ClearList(&other);
+        Module1.DetachList(&other);
         Assert.NotEqual(*(int*)&list, *(int*)&other);
         Assert.Equal(1, Refs(&list));
         Module1.ConcatStringList((QStringList*)&other, (QStringList*)&list);
@@ -119,8 +119,8 @@ public unsafe class ContainerTests
     {
         IntList ints;
         kr edits;
-        Module1.kxd((StringList*)&ints);
-        Module1.kxd((StringList*)&edits);
+        Module1.InitList((StringList*)&ints);
+        Module1.InitList((StringList*)&edits);
         Push(&ints, 5);
         Push(&edits, 0x1234);
         Assert.Equal(new[] { 5, 0, 0 }, new[] { Module1.GetIntAt(&ints, 0), Module1.GetIntAt(&ints, 1), Module1.GetIntAt(&ints, -1) });
@@ -152,7 +152,7 @@ public unsafe class ContainerTests
         Assert.Equal("key", Module1.StringText(Module1.GetStringHashValue((qe*)walker)));
 
         Module1.AssignCell(&other, &hash);
-        Module1.ClearStringHash(&hash);
+        Module1.DetachStringHash(&hash);
         Assert.NotEqual((int)data, *(int*)&hash);
         Module1.BeginStringHash(&hash, &begin);
         Assert.Equal("value", Module1.StringText(Module1.GetStringHashValueAt(&begin)));
@@ -180,7 +180,7 @@ public unsafe class ContainerTests
         Assert.Equal(3.25, *Module1.GetDoubleHashKey((qf*)walker));
         Assert.Equal("pi", Module1.StringText(Module1.GetDoubleHashValue((qf*)walker)));
 
-        Module1.ClearDoubleHash(&hash);
+        Module1.DetachDoubleHash(&hash);
         Assert.NotEqual((int)data, *(int*)&hash);
         Module1.BeginDoubleHash(&hash, &begin);
         Assert.Equal(3.25, *Module1.GetDoubleHashValueAt(&begin));
@@ -193,7 +193,7 @@ public unsafe class ContainerTests
     public void ObjectListDeletesItsItemsAtTheLastReference()
     {
         jm list;
-        Module1.kxd((StringList*)&list);
+        Module1.InitList((StringList*)&list);
         void* item = Module1.Allocate(4);
         Push(&list, (int)item);
         Push(&list, 0);

@@ -227,16 +227,16 @@ internal partial class Module1
     return target;
   }
 
-  internal unsafe static void ReleaseList(QuestionList* list)
+  internal unsafe static void DetachList(QuestionList* list)
   {
     // The list is detached only when its data is shared, that is when the count is not 1.
     if ( AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1) )
       {
-        DetachList(list);
+        DetachListHelper(list);
       }
   }
 
-  internal unsafe static void DetachList(QuestionList* list)
+  internal unsafe static void DetachListHelper(QuestionList* list)
   {
     QuestionList.Node* begin = (QuestionList.Node*)ListBegin((QListData*)list);
     QListData.Data* data = ListDataDetach((QListData*)list);
