@@ -1376,7 +1376,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the value string at node offset 12.
     /// </summary>
-    internal static unsafe QString* GetStringHashKey(qe* wrapper)
+    internal static unsafe QString* GetStringHashValue(qe* wrapper)
     {
         qt_noop();
         QString* result = GetStringHashValueAt((NativeCell.const_iterator*)((nint)wrapper + 8));
@@ -1386,7 +1386,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the key string at node offset 8.
     /// </summary>
-    internal static unsafe QString* GetStringHashValue(qe* wrapper)
+    internal static unsafe QString* GetStringHashKey(qe* wrapper)
     {
         qt_noop();
         QString* result = GetStringHashKeyAt((NativeCell.const_iterator*)((nint)wrapper + 8));
@@ -1396,7 +1396,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the double value at node offset 16.
     /// </summary>
-    internal static unsafe double* GetDoubleHashKey(qf* wrapper)
+    internal static unsafe double* GetDoubleHashValue(qf* wrapper)
     {
         qt_noop();
         double* result = GetDoubleHashValueAt((mw.const_iterator*)((nint)wrapper + 8));
@@ -1406,7 +1406,7 @@ internal partial class Module1
     /// <summary>
     /// Returns the key string at node offset 8.
     /// </summary>
-    internal static unsafe QString* GetDoubleHashValue(qf* wrapper)
+    internal static unsafe QString* GetDoubleHashKey(qf* wrapper)
     {
         qt_noop();
         QString* result = GetDoubleHashKeyAt((mw.const_iterator*)((nint)wrapper + 8));

@@ -148,8 +148,8 @@ public unsafe class ContainerTests
         Assert.Equal("key", Module1.StringText(Module1.GetStringHashKeyAt(&begin)));
         Assert.Equal("value", Module1.StringText(Module1.GetStringHashValueAt(&begin)));
         int* walker = stackalloc int[3] { (int)data, 0, (int)node };
-        Assert.Equal("value", Module1.StringText(Module1.GetStringHashKey((qe*)walker)));
-        Assert.Equal("key", Module1.StringText(Module1.GetStringHashValue((qe*)walker)));
+        Assert.Equal("value", Module1.StringText(Module1.GetStringHashValue((qe*)walker)));
+        Assert.Equal("key", Module1.StringText(Module1.GetStringHashKey((qe*)walker)));
 
         Module1.AssignCell(&other, &hash);
         Module1.DetachStringHash(&hash);
@@ -177,8 +177,8 @@ public unsafe class ContainerTests
         Assert.True(Module1.DoubleHashIteratorEquals(&begin, &end));
         Assert.Equal("pi", Module1.StringText(Module1.GetDoubleHashKeyAt(&begin)));
         int* walker = stackalloc int[3] { (int)data, 0, (int)node };
-        Assert.Equal(3.25, *Module1.GetDoubleHashKey((qf*)walker));
-        Assert.Equal("pi", Module1.StringText(Module1.GetDoubleHashValue((qf*)walker)));
+        Assert.Equal(3.25, *Module1.GetDoubleHashValue((qf*)walker));
+        Assert.Equal("pi", Module1.StringText(Module1.GetDoubleHashKey((qf*)walker)));
 
         Module1.DetachDoubleHash(&hash);
         Assert.NotEqual((int)data, *(int*)&hash);
