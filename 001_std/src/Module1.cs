@@ -449,7 +449,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe int GetPointerListCount(kr* list)
+    internal static unsafe int GetPointerListCount(LineEditList* list)
     {
         int count = ListSize((QListData*)list);
         return count;
@@ -656,7 +656,7 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe void ReleaseObjectList(jm* list)
+    internal static unsafe void ReleaseObjectList(ItemOptionList* list)
     {
         if (*(int*)list != 0 && !DerefAtomic((QBasicAtomicInt*)*(int*)list)) {
             FreeObjectListData(list, (QListData.Data*)*(int*)list);
@@ -666,18 +666,18 @@ internal partial class Module1
     /// <summary>
     /// Returns null instead of failing for a negative index or one at or beyond the list size.
     /// </summary>
-    internal static unsafe customLineEdit* GetCustomLineEditAt(kr* list, int index)
+    internal static unsafe customLineEdit* GetCustomLineEditAt(LineEditList* list, int index)
     {
         customLineEdit* result;
         if (index < 0 || index >= ListSize((QListData*)list)) {
             result = null;
         } else {
-            result = (customLineEdit*)*(int*)LineEditNodeValue((kr.Node*)ListAt((QListData*)list, index));
+            result = (customLineEdit*)*(int*)LineEditNodeValue((LineEditList.Node*)ListAt((QListData*)list, index));
         }
         return result;
     }
 
-    internal static unsafe void DetachPointerList(kr* list)
+    internal static unsafe void DetachPointerList(LineEditList* list)
     {
         // The list is detached only when its data is shared, that is when the count is not 1.
         if (AtomicNotEquals((QBasicAtomicInt*)*(int*)list, 1)) {
@@ -685,14 +685,14 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DetachStringHash(NativeCell* hash)
+    internal static unsafe void DetachStringHash(StringHash* hash)
     {
         if (AtomicNotEquals((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
             DetachStringHashHelper(hash);
         }
     }
 
-    internal static unsafe NativeCell.iterator* InitStringHashIterator(NativeCell.iterator* iterator, void* node)
+    internal static unsafe StringHash.iterator* InitStringHashIterator(StringHash.iterator* iterator, void* node)
     {
         *(int*)iterator = (int)node;
         return iterator;
@@ -702,33 +702,33 @@ internal partial class Module1
     /// Same layout as FreeListData, but each node holds a pointer to an item that is deleted along
     /// with the node.
     /// </summary>
-    internal static unsafe void FreeObjectListData(jm* list, QListData.Data* data)
+    internal static unsafe void FreeObjectListData(ItemOptionList* list, QListData.Data* data)
     {
-        DestroyObjectNodes(list, (jm.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (jm.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
+        DestroyObjectNodes(list, (ItemOptionList.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (ItemOptionList.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
         if (AtomicEquals((QBasicAtomicInt*)data, 0)) {
             qFree((void*)data);
         }
     }
 
-    internal static unsafe void ReleasePointerList(kr* list)
+    internal static unsafe void ReleasePointerList(LineEditList* list)
     {
         if (*(int*)list != 0 && !DerefAtomic((QBasicAtomicInt*)*(int*)list)) {
             FreePointerListData(list, (QListData.Data*)*(int*)list);
         }
     }
 
-    internal static unsafe void DetachPointerListHelper(kr* list)
+    internal static unsafe void DetachPointerListHelper(LineEditList* list)
     {
         QListData.Data* data;
-        kr.Node* source = (kr.Node*)ListBegin((QListData*)list);
+        LineEditList.Node* source = (LineEditList.Node*)ListBegin((QListData*)list);
         data = ListDataDetach((QListData*)list);
-        CopyPointerNodes(list, (kr.Node*)ListBegin((QListData*)list), (kr.Node*)ListEnd((QListData*)list), source);
+        CopyPointerNodes(list, (LineEditList.Node*)ListBegin((QListData*)list), (LineEditList.Node*)ListEnd((QListData*)list), source);
         if (!DerefAtomic((QBasicAtomicInt*)data)) {
             FreePointerListData(list, data);
         }
     }
 
-    internal static unsafe void AssignPointerNode(kr* list, kr.Node* node, customLineEdit** value)
+    internal static unsafe void AssignPointerNode(LineEditList* list, LineEditList.Node* node, customLineEdit** value)
     {
         *(int*)node = *(int*)value;
     }
@@ -738,7 +738,7 @@ internal partial class Module1
     /// hash is compared first to skip the string comparison on a mismatch.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool MatchStringHashNode(kw* node, uint hash, QString* key)
+    internal static unsafe bool MatchStringHashNode(StringHashNode* node, uint hash, QString* key)
     {
         int matched;
         if ((int)hash == *(int*)((nint)node + 4) && StringEquals(key, (QString*)((nint)node + 8))) {
@@ -756,10 +756,10 @@ internal partial class Module1
         return node;
     }
 
-    internal static unsafe void DestroyObjectNodes(jm* list, jm.Node* from, jm.Node* to)
+    internal static unsafe void DestroyObjectNodes(ItemOptionList* list, ItemOptionList.Node* from, ItemOptionList.Node* to)
     {
         while ((nint)from != (nint)to) {
-            to = (jm.Node*)((nint)to - 4);
+            to = (ItemOptionList.Node*)((nint)to - 4);
             QStyleOptionQ3ListViewItem* item = (QStyleOptionQ3ListViewItem*)*(int*)to;
             void* e;
             // Null entries are skipped; non-null items are destroyed and freed with flag 1.
@@ -771,15 +771,15 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void FreePointerListData(kr* list, QListData.Data* data)
+    internal static unsafe void FreePointerListData(LineEditList* list, QListData.Data* data)
     {
-        DestroyPointerNodes(list, (kr.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (kr.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
+        DestroyPointerNodes(list, (LineEditList.Node*)((nint)data + 20 + *(int*)((nint)data + 8) * 4), (LineEditList.Node*)((nint)data + 20 + *(int*)((nint)data + 12) * 4));
         if (AtomicEquals((QBasicAtomicInt*)data, 0)) {
             qFree((void*)data);
         }
     }
 
-    internal static unsafe void CopyPointerNodes(kr* list, kr.Node* from, kr.Node* to, kr.Node* src)
+    internal static unsafe void CopyPointerNodes(LineEditList* list, LineEditList.Node* from, LineEditList.Node* to, LineEditList.Node* src)
     {
     }
 
@@ -788,14 +788,14 @@ internal partial class Module1
     /// until it reaches the data block itself, which serves as the end sentinel. Afterwards the
     /// data block is released.
     /// </summary>
-    internal static unsafe void FreeStringHashData(NativeCell* hash, QHashData* data)
+    internal static unsafe void FreeStringHashData(StringHash* hash, QHashData* data)
     {
-        kw* node;
+        StringHashNode* node;
         int remaining;
-        kw** bucket;
-        kw* next;
-        kw* end = (kw*)data;
-        bucket = (kw**)*(int*)((nint)data + 4);
+        StringHashNode** bucket;
+        StringHashNode* next;
+        StringHashNode* end = (StringHashNode*)data;
+        bucket = (StringHashNode**)*(int*)((nint)data + 4);
         remaining = *(int*)((nint)data + 24);
         while (true) {
             // Post-decrement loop: a bucket count of 0 ends the loop before any bucket is read.
@@ -804,12 +804,12 @@ internal partial class Module1
             if (n == 0) {
                 break;
             }
-            node = (kw*)*(int*)bucket;
-            bucket = (kw**)((nint)bucket + 4);
+            node = (StringHashNode*)*(int*)bucket;
+            bucket = (StringHashNode**)((nint)bucket + 4);
             while ((nint)node != (nint)end) {
                 // The next link is read before the node is removed, because removal releases that
                 // node.
-                next = (kw*)*(int*)node;
+                next = (StringHashNode*)*(int*)node;
                 RemoveStringHashNode(hash, node);
                 node = next;
             }
@@ -826,13 +826,13 @@ internal partial class Module1
         return (void*)item;
     }
 
-    internal static unsafe kw* ToStringHashNode(QHashData.Node* node)
+    internal static unsafe StringHashNode* ToStringHashNode(QHashData.Node* node)
     {
-        kw* result = (kw*)node;
+        StringHashNode* result = (StringHashNode*)node;
         return result;
     }
 
-    internal static unsafe void DestroyPointerNodes(kr* list, kr.Node* from, kr.Node* to)
+    internal static unsafe void DestroyPointerNodes(LineEditList* list, LineEditList.Node* from, LineEditList.Node* to)
     {
     }
 
@@ -840,13 +840,13 @@ internal partial class Module1
     /// Node contents are destroyed without freeing their memory, and the node is then handed back
     /// to the hash data.
     /// </summary>
-    internal static unsafe void RemoveStringHashNode(NativeCell* hash, kw* node)
+    internal static unsafe void RemoveStringHashNode(StringHash* hash, StringHashNode* node)
     {
         DeleteStringHashNode(node, 0u);
         HashFreeNode((QHashData*)*(int*)hash, (void*)node);
     }
 
-    internal static unsafe void* DeleteStringHashNode(kw* node, uint flags)
+    internal static unsafe void* DeleteStringHashNode(StringHashNode* node, uint flags)
     {
         DestroyStringHashNode(node);
         if ((flags & 1u) != 0u) {
@@ -875,7 +875,7 @@ internal partial class Module1
     /// Buckets are torn down only after the shared reference count at offset 8 of the hash data has
     /// dropped to zero.
     /// </summary>
-    internal static unsafe void ReleaseStringHash(NativeCell* hash)
+    internal static unsafe void ReleaseStringHash(StringHash* hash)
     {
         if (!DerefAtomic((QBasicAtomicInt*)(*(int*)hash + 8))) {
             FreeStringHashData(hash, (QHashData*)*(int*)hash);
@@ -1005,21 +1005,21 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DetachDoubleHash(mw* hash)
+    internal static unsafe void DetachDoubleHash(DoubleHash* hash)
     {
         if (AtomicNotEquals((QBasicAtomicInt*)(*(int*)hash + 8), 1)) {
             DetachDoubleHashHelper(hash);
         }
     }
 
-    internal static unsafe mw.iterator* InitDoubleHashIterator(mw.iterator* iterator, void* node)
+    internal static unsafe DoubleHash.iterator* InitDoubleHashIterator(DoubleHash.iterator* iterator, void* node)
     {
         *(int*)iterator = (int)node;
         return iterator;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool MatchDoubleHashNode(my* node, uint hash, QString* key)
+    internal static unsafe bool MatchDoubleHashNode(DoubleHashNode* node, uint hash, QString* key)
     {
         int matched;
         if ((int)hash == *(int*)((nint)node + 4) && StringEquals(key, (QString*)((nint)node + 8))) {
@@ -1041,14 +1041,14 @@ internal partial class Module1
     /// Same walk as FreeStringHashData, for the hash whose nodes carry a string key and a
     /// double.
     /// </summary>
-    internal static unsafe void FreeDoubleHashData(mw* hash, QHashData* data)
+    internal static unsafe void FreeDoubleHashData(DoubleHash* hash, QHashData* data)
     {
-        my* node;
+        DoubleHashNode* node;
         int remaining;
-        my** bucket;
-        my* next;
-        my* end = (my*)data;
-        bucket = (my**)*(int*)((nint)data + 4);
+        DoubleHashNode** bucket;
+        DoubleHashNode* next;
+        DoubleHashNode* end = (DoubleHashNode*)data;
+        bucket = (DoubleHashNode**)*(int*)((nint)data + 4);
         remaining = *(int*)((nint)data + 24);
         while (true) {
             int n = remaining;
@@ -1056,10 +1056,10 @@ internal partial class Module1
             if (n == 0) {
                 break;
             }
-            node = (my*)*(int*)bucket;
-            bucket = (my**)((nint)bucket + 4);
+            node = (DoubleHashNode*)*(int*)bucket;
+            bucket = (DoubleHashNode**)((nint)bucket + 4);
             while ((nint)node != (nint)end) {
-                next = (my*)*(int*)node;
+                next = (DoubleHashNode*)*(int*)node;
                 RemoveDoubleHashNode(hash, node);
                 node = next;
             }
@@ -1067,13 +1067,13 @@ internal partial class Module1
         HashDestroyAndFree(data);
     }
 
-    internal static unsafe my* ToDoubleHashNode(QHashData.Node* node)
+    internal static unsafe DoubleHashNode* ToDoubleHashNode(QHashData.Node* node)
     {
-        my* result = (my*)node;
+        DoubleHashNode* result = (DoubleHashNode*)node;
         return result;
     }
 
-    internal static unsafe void RemoveDoubleHashNode(mw* hash, my* node)
+    internal static unsafe void RemoveDoubleHashNode(DoubleHash* hash, DoubleHashNode* node)
     {
         DeleteDoubleHashNode(node, 0u);
         HashFreeNode((QHashData*)*(int*)hash, (void*)node);
@@ -1082,7 +1082,7 @@ internal partial class Module1
     /// <summary>
     /// Bit 0 of flags also frees the node; with 0 only the key string is released.
     /// </summary>
-    internal static unsafe void* DeleteDoubleHashNode(my* node, uint flags)
+    internal static unsafe void* DeleteDoubleHashNode(DoubleHashNode* node, uint flags)
     {
         ReleaseDoubleHashNodeKey(node);
         if ((flags & 1u) != 0u) {
@@ -1091,7 +1091,7 @@ internal partial class Module1
         return (void*)node;
     }
 
-    internal static unsafe void ReleaseDoubleHashNodeKey(my* node)
+    internal static unsafe void ReleaseDoubleHashNodeKey(DoubleHashNode* node)
     {
         DestroyString((QString*)((nint)node + 8));
     }
@@ -1252,7 +1252,7 @@ internal partial class Module1
     /// Same rule as ReleaseStringHash: buckets are torn down only once the count at offset 8 has
     /// dropped to zero.
     /// </summary>
-    internal static unsafe void ReleaseDoubleHash(mw* hash)
+    internal static unsafe void ReleaseDoubleHash(DoubleHash* hash)
     {
         if (!DerefAtomic((QBasicAtomicInt*)(*(int*)hash + 8))) {
             FreeDoubleHashData(hash, (QHashData*)*(int*)hash);
@@ -1305,9 +1305,9 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ReleaseStringHashWrapper(qe* wrapper)
+    internal static unsafe void ReleaseStringHashWrapper(StringHashWalker* wrapper)
     {
-        ReleaseStringHash((NativeCell*)wrapper);
+        ReleaseStringHash((StringHash*)wrapper);
     }
 
     internal static unsafe QStringList* ConcatStringList(QStringList* list, QStringList* other)
@@ -1317,9 +1317,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ReleaseDoubleHashWrapper(qf* wrapper)
+    internal static unsafe void ReleaseDoubleHashWrapper(DoubleHashWalker* wrapper)
     {
-        ReleaseDoubleHash((mw*)wrapper);
+        ReleaseDoubleHash((DoubleHash*)wrapper);
     }
 
     internal static unsafe void ResetWizard(MCEWizard* wizard)
@@ -1376,40 +1376,40 @@ internal partial class Module1
     /// <summary>
     /// Returns the value string at node offset 12.
     /// </summary>
-    internal static unsafe QString* GetStringHashValue(qe* wrapper)
+    internal static unsafe QString* GetStringHashValue(StringHashWalker* wrapper)
     {
         qt_noop();
-        QString* result = GetStringHashValueAt((NativeCell.const_iterator*)((nint)wrapper + 8));
+        QString* result = GetStringHashValueAt((StringHash.const_iterator*)((nint)wrapper + 8));
         return result;
     }
 
     /// <summary>
     /// Returns the key string at node offset 8.
     /// </summary>
-    internal static unsafe QString* GetStringHashKey(qe* wrapper)
+    internal static unsafe QString* GetStringHashKey(StringHashWalker* wrapper)
     {
         qt_noop();
-        QString* result = GetStringHashKeyAt((NativeCell.const_iterator*)((nint)wrapper + 8));
+        QString* result = GetStringHashKeyAt((StringHash.const_iterator*)((nint)wrapper + 8));
         return result;
     }
 
     /// <summary>
     /// Returns the double value at node offset 16.
     /// </summary>
-    internal static unsafe double* GetDoubleHashValue(qf* wrapper)
+    internal static unsafe double* GetDoubleHashValue(DoubleHashWalker* wrapper)
     {
         qt_noop();
-        double* result = GetDoubleHashValueAt((mw.const_iterator*)((nint)wrapper + 8));
+        double* result = GetDoubleHashValueAt((DoubleHash.const_iterator*)((nint)wrapper + 8));
         return result;
     }
 
     /// <summary>
     /// Returns the key string at node offset 8.
     /// </summary>
-    internal static unsafe QString* GetDoubleHashKey(qf* wrapper)
+    internal static unsafe QString* GetDoubleHashKey(DoubleHashWalker* wrapper)
     {
         qt_noop();
-        QString* result = GetDoubleHashKeyAt((mw.const_iterator*)((nint)wrapper + 8));
+        QString* result = GetDoubleHashKeyAt((DoubleHash.const_iterator*)((nint)wrapper + 8));
         return result;
     }
 
@@ -1423,10 +1423,10 @@ internal partial class Module1
     /// Starts at the first occupied node; in an empty hash that is the end sentinel, so begin
     /// equals end.
     /// </summary>
-    internal static unsafe NativeCell.const_iterator* BeginStringHash(NativeCell* hash, NativeCell.const_iterator* iterator)
+    internal static unsafe StringHash.const_iterator* BeginStringHash(StringHash* hash, StringHash.const_iterator* iterator)
     {
         SetStringHashIteratorNode(iterator, (void*)HashFirstNode((QHashData*)*(int*)hash));
-        NativeCell.const_iterator* result = iterator;
+        StringHash.const_iterator* result = iterator;
         return result;
     }
 
@@ -1434,23 +1434,23 @@ internal partial class Module1
     /// The end iterator points at the hash data block itself, which is the same sentinel that ends
     /// each bucket chain.
     /// </summary>
-    internal static unsafe NativeCell.const_iterator* EndStringHash(NativeCell* hash, NativeCell.const_iterator* iterator)
+    internal static unsafe StringHash.const_iterator* EndStringHash(StringHash* hash, StringHash.const_iterator* iterator)
     {
         SetStringHashIteratorNode(iterator, (void*)*(int*)hash);
-        NativeCell.const_iterator* result = iterator;
+        StringHash.const_iterator* result = iterator;
         return result;
     }
 
     /// <summary>
     /// The key string sits at offset 8 of a node and the value string at offset 12.
     /// </summary>
-    internal static unsafe QString* GetStringHashKeyAt(NativeCell.const_iterator* iterator)
+    internal static unsafe QString* GetStringHashKeyAt(StringHash.const_iterator* iterator)
     {
         QString* result = (QString*)((nint)ToStringHashNode((QHashData.Node*)*(int*)iterator) + 8);
         return result;
     }
 
-    internal static unsafe QString* GetStringHashValueAt(NativeCell.const_iterator* iterator)
+    internal static unsafe QString* GetStringHashValueAt(StringHash.const_iterator* iterator)
     {
         QString* result = (QString*)((nint)ToStringHashNode((QHashData.Node*)*(int*)iterator) + 12);
         return result;
@@ -1460,7 +1460,7 @@ internal partial class Module1
     /// Despite its name, this returns true when the iterators point at different nodes.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool StringHashIteratorEquals(NativeCell.const_iterator* iterator, NativeCell.const_iterator* other)
+    internal static unsafe bool StringHashIteratorEquals(StringHash.const_iterator* iterator, StringHash.const_iterator* other)
     {
         int differs;
         if (*(int*)iterator != *(int*)other) {
@@ -1472,21 +1472,21 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe mw.const_iterator* BeginDoubleHash(mw* hash, mw.const_iterator* iterator)
+    internal static unsafe DoubleHash.const_iterator* BeginDoubleHash(DoubleHash* hash, DoubleHash.const_iterator* iterator)
     {
         SetDoubleHashIteratorNode(iterator, (void*)HashFirstNode((QHashData*)*(int*)hash));
-        mw.const_iterator* result = iterator;
+        DoubleHash.const_iterator* result = iterator;
         return result;
     }
 
-    internal static unsafe mw.const_iterator* EndDoubleHash(mw* hash, mw.const_iterator* iterator)
+    internal static unsafe DoubleHash.const_iterator* EndDoubleHash(DoubleHash* hash, DoubleHash.const_iterator* iterator)
     {
         SetDoubleHashIteratorNode(iterator, (void*)*(int*)hash);
-        mw.const_iterator* result = iterator;
+        DoubleHash.const_iterator* result = iterator;
         return result;
     }
 
-    internal static unsafe QString* GetDoubleHashKeyAt(mw.const_iterator* iterator)
+    internal static unsafe QString* GetDoubleHashKeyAt(DoubleHash.const_iterator* iterator)
     {
         QString* result = (QString*)((nint)ToDoubleHashNode((QHashData.Node*)*(int*)iterator) + 8);
         return result;
@@ -1495,7 +1495,7 @@ internal partial class Module1
     /// <summary>
     /// The double value sits at offset 16, after the key string at offset 8.
     /// </summary>
-    internal static unsafe double* GetDoubleHashValueAt(mw.const_iterator* iterator)
+    internal static unsafe double* GetDoubleHashValueAt(DoubleHash.const_iterator* iterator)
     {
         double* result = (double*)((nint)ToDoubleHashNode((QHashData.Node*)*(int*)iterator) + 16);
         return result;
@@ -1505,7 +1505,7 @@ internal partial class Module1
     /// Also returns true when the two iterators differ.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool DoubleHashIteratorEquals(mw.const_iterator* iterator, mw.const_iterator* other)
+    internal static unsafe bool DoubleHashIteratorEquals(DoubleHash.const_iterator* iterator, DoubleHash.const_iterator* other)
     {
         int differs;
         if (*(int*)iterator != *(int*)other) {
@@ -1517,13 +1517,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeCell.const_iterator* SetStringHashIteratorNode(NativeCell.const_iterator* iterator, void* node)
+    internal static unsafe StringHash.const_iterator* SetStringHashIteratorNode(StringHash.const_iterator* iterator, void* node)
     {
         *(int*)iterator = (int)node;
         return iterator;
     }
 
-    internal static unsafe mw.const_iterator* SetDoubleHashIteratorNode(mw.const_iterator* iterator, void* node)
+    internal static unsafe DoubleHash.const_iterator* SetDoubleHashIteratorNode(DoubleHash.const_iterator* iterator, void* node)
     {
         *(int*)iterator = (int)node;
         return iterator;

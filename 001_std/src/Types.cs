@@ -100,7 +100,7 @@ internal struct QuestionList
 /// A list of line edits.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct kr
+internal struct LineEditList
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)]
     internal struct Node { }
@@ -110,7 +110,7 @@ internal struct kr
 /// A list of list-view item options.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct jm
+internal struct ItemOptionList
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)]
     internal struct Node { }
@@ -120,7 +120,7 @@ internal struct jm
 /// A node of the string hash: next 0, hash 4, key 8, value 12.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct kw { }
+internal struct StringHashNode { }
 
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct kx { }
@@ -129,7 +129,7 @@ internal struct kx { }
 /// A node of the double hash: next 0, hash 4, key 8, value 16.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct my { }
+internal struct DoubleHashNode { }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)]
 internal struct mz { }
@@ -138,7 +138,7 @@ internal struct mz { }
 /// A hash of strings to doubles.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 4)]
-internal struct mw
+internal struct DoubleHash
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)]
     internal struct iterator { }
@@ -147,7 +147,7 @@ internal struct mw
     internal struct const_iterator { }
 }
 
-internal partial struct NativeCell
+internal partial struct StringHash
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)]
     internal struct iterator { }
@@ -160,13 +160,13 @@ internal partial struct NativeCell
 /// Walks a string hash: the hash at 0, the current node at 8.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 12)]
-internal struct qe { }
+internal struct StringHashWalker { }
 
 /// <summary>
 /// Walks a double hash: the hash at 0, the current node at 8.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 12)]
-internal struct qf { }
+internal struct DoubleHashWalker { }
 
 [StructLayout(LayoutKind.Sequential, Size = 4)]
 internal struct dg { }

@@ -119,7 +119,7 @@ internal partial class Module1
         return (int*)node;
     }
 
-    internal static unsafe customLineEdit** LineEditNodeValue(kr.Node* node)
+    internal static unsafe customLineEdit** LineEditNodeValue(LineEditList.Node* node)
     {
         return (customLineEdit**)node;
     }
@@ -193,7 +193,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void DestroyStringHashNode(kw* node)
+    internal static unsafe void DestroyStringHashNode(StringHashNode* node)
     {
         DestroyString((QString*)((nint)node + 12));
         DestroyString((QString*)((nint)node + 8));
@@ -217,7 +217,7 @@ internal partial class Module1
     /// Gives the string hash its own copy of the nodes, and frees the old data if this was its last
     /// user.
     /// </summary>
-    internal static unsafe void DetachStringHashHelper(NativeCell* hash)
+    internal static unsafe void DetachStringHashHelper(StringHash* hash)
     {
         QHashData* data = (QHashData*)*(int*)hash;
         QHashData* copy = HashDetachHelper(data, &DuplicateStringHashNode, 16);
@@ -230,7 +230,7 @@ internal partial class Module1
     /// <summary>
     /// As DetachStringHashHelper, for the hash of doubles.
     /// </summary>
-    internal static unsafe void DetachDoubleHashHelper(mw* hash)
+    internal static unsafe void DetachDoubleHashHelper(DoubleHash* hash)
     {
         QHashData* data = (QHashData*)*(int*)hash;
         QHashData* copy = HashDetachHelper(data, &DuplicateDoubleHashNode, 24);
@@ -240,7 +240,7 @@ internal partial class Module1
         *(int*)hash = (int)copy;
     }
 
-    internal static unsafe NativeCell* AssignCell(NativeCell* target, NativeCell* source)
+    internal static unsafe StringHash* AssignCell(StringHash* target, StringHash* source)
     {
         if (*(int*)target != *(int*)source) {
             AtomicRef((QBasicAtomicInt*)(*(int*)source + 8));

@@ -118,7 +118,7 @@ public unsafe class ContainerTests
     public void IndexedReadsOutsideTheListGiveNothing()
     {
         IntList ints;
-        kr edits;
+        LineEditList edits;
         Module1.InitList((StringList*)&ints);
         Module1.InitList((StringList*)&edits);
         Push(&ints, 5);
@@ -135,10 +135,10 @@ public unsafe class ContainerTests
         QHashData* data = NewHash(2);
         byte* node = AddNode(data, 1, 16, "key");
         Module1.SetString((QString*)(node + 12), "value");
-        NativeCell hash, other;
+        StringHash hash, other;
         *(int*)&hash = (int)data;
         *(int*)&other = (int)NewHash(1);
-        NativeCell.const_iterator begin, end;
+        StringHash.const_iterator begin, end;
         Module1.BeginStringHash(&other, &begin);
         Module1.EndStringHash(&other, &end);
         Assert.False(Module1.StringHashIteratorEquals(&begin, &end));
@@ -148,8 +148,8 @@ public unsafe class ContainerTests
         Assert.Equal("key", Module1.StringText(Module1.GetStringHashKeyAt(&begin)));
         Assert.Equal("value", Module1.StringText(Module1.GetStringHashValueAt(&begin)));
         int* walker = stackalloc int[3] { (int)data, 0, (int)node };
-        Assert.Equal("value", Module1.StringText(Module1.GetStringHashValue((qe*)walker)));
-        Assert.Equal("key", Module1.StringText(Module1.GetStringHashKey((qe*)walker)));
+        Assert.Equal("value", Module1.StringText(Module1.GetStringHashValue((StringHashWalker*)walker)));
+        Assert.Equal("key", Module1.StringText(Module1.GetStringHashKey((StringHashWalker*)walker)));
 
         Module1.AssignCell(&other, &hash);
         Module1.DetachStringHash(&hash);
@@ -157,7 +157,7 @@ public unsafe class ContainerTests
         Module1.BeginStringHash(&hash, &begin);
         Assert.Equal("value", Module1.StringText(Module1.GetStringHashValueAt(&begin)));
         Assert.Equal(2, Refs(node + 8));
-        Module1.ReleaseStringHashWrapper((qe*)&other);
+        Module1.ReleaseStringHashWrapper((StringHashWalker*)&other);
         Assert.Equal(1, Refs(Module1.GetStringHashKeyAt(&begin)));
         Assert.True(HandedOutAgain(data));
     }
@@ -168,23 +168,23 @@ public unsafe class ContainerTests
         QHashData* data = NewHash(1);
         byte* node = AddNode(data, 0, 24, "pi");
         *(double*)(node + 16) = 3.25;
-        mw hash, shared;
+        DoubleHash hash, shared;
         *(int*)&hash = *(int*)&shared = (int)data;
         *(int*)((nint)data + 8) = 2;
-        mw.const_iterator begin, end;
+        DoubleHash.const_iterator begin, end;
         Module1.BeginDoubleHash(&hash, &begin);
         Module1.EndDoubleHash(&hash, &end);
         Assert.True(Module1.DoubleHashIteratorEquals(&begin, &end));
         Assert.Equal("pi", Module1.StringText(Module1.GetDoubleHashKeyAt(&begin)));
         int* walker = stackalloc int[3] { (int)data, 0, (int)node };
-        Assert.Equal(3.25, *Module1.GetDoubleHashValue((qf*)walker));
-        Assert.Equal("pi", Module1.StringText(Module1.GetDoubleHashKey((qf*)walker)));
+        Assert.Equal(3.25, *Module1.GetDoubleHashValue((DoubleHashWalker*)walker));
+        Assert.Equal("pi", Module1.StringText(Module1.GetDoubleHashKey((DoubleHashWalker*)walker)));
 
         Module1.DetachDoubleHash(&hash);
         Assert.NotEqual((int)data, *(int*)&hash);
         Module1.BeginDoubleHash(&hash, &begin);
         Assert.Equal(3.25, *Module1.GetDoubleHashValueAt(&begin));
-        Module1.ReleaseDoubleHashWrapper((qf*)&shared);
+        Module1.ReleaseDoubleHashWrapper((DoubleHashWalker*)&shared);
         Assert.Equal(1, Refs(Module1.GetDoubleHashKeyAt(&begin)));
         Assert.True(HandedOutAgain(data));
     }
@@ -192,7 +192,7 @@ public unsafe class ContainerTests
     [Fact]
     public void ObjectListDeletesItsItemsAtTheLastReference()
     {
-        jm list;
+        ItemOptionList list;
         Module1.InitList((StringList*)&list);
         void* item = Module1.Allocate(4);
         Push(&list, (int)item);

@@ -1075,16 +1075,16 @@ internal struct NativeBlock
 [DebugInfoInPDB]
 [NativeCppClass]
 [MiscellaneousBits(64)]
-internal partial struct NativeCell
+internal partial struct StringHash
 {
   [SpecialName]
-  public unsafe static void Assign(NativeCell* target, NativeCell* source)
+  public unsafe static void Assign(StringHash* target, StringHash* source)
   {
     Module1.AssignCell(target, source);
   }
 
   [SpecialName]
-  public unsafe static void Destroy(NativeCell* target)
+  public unsafe static void Destroy(StringHash* target)
   {
     Module1.ReleaseStringHash(target);
   }
