@@ -4,7 +4,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
-using b;
+using CrtImplementationDetails;
 
 internal unsafe partial class Module1
 {

@@ -20,7 +20,7 @@ namespace Microsoft.VisualC
     }
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     /// <summary>
     /// Holds the GCHandle of the load-failure message, a whole 8-byte handle.

@@ -1,4 +1,4 @@
-using b;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {

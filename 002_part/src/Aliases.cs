@@ -1,9 +1,9 @@
-global using Hosting = b;
-global using HandleHolder = b.NativeHandleBlock;
+global using Hosting = CrtImplementationDetails;
+global using HandleHolder = CrtImplementationDetails.NativeHandleBlock;
 global using ListHandle = StringList;
 global using TextRange = NativeHandle;
 global using TokenState = NativeToken;
 global using BufferState = NativeEntry;
 global using ListState = NativeOffset;
 global using PathState = NativeLink;
-global using __enative_startup_state = b.__enative_startup_state;
+global using __enative_startup_state = CrtImplementationDetails.__enative_startup_state;

@@ -9,10 +9,10 @@ public unsafe class StartTests
     [Fact]
     public void StartUpRunsTheUnloadWorkOnce()
     {
-        W::b.LanguageSupport support;
+        W::CrtImplementationDetails.LanguageSupport support;
         Module1.LanguageSupportInit(&support);
         Module1.Initialize(&support);
-        Assert.Equal(W::b.__enative_startup_state.__initialized, Core.__native_startup_state);
+        Assert.Equal(W::CrtImplementationDetails.__enative_startup_state.__initialized, Core.__native_startup_state);
         Assert.Equal(1, Module1.ActiveHostCount);
         Assert.Equal(2, Module1.InitDepth);
         Assert.True(Module1.EnterLock());

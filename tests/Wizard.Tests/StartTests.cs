@@ -1,4 +1,4 @@
-using b;
+using CrtImplementationDetails;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

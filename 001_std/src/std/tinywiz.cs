@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Microsoft.VisualC;
-using b;
+using CrtImplementationDetails;
 
 internal partial class Module1
 {
