@@ -90,7 +90,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe NativeHandle* CopyFlags(NativeHandle* target, NativeHandle* source)
+    internal static unsafe Alignment* CopyFlags(Alignment* target, Alignment* source)
     {
         *(int*)target = *(int*)source;
         return target;
@@ -99,26 +99,26 @@ internal partial class Module1
     /// <summary>
     /// Stores the enum's integer value as the field.
     /// </summary>
-    internal static unsafe NativeHandle* SetFromAlignment(NativeHandle* target, Qt.AlignmentFlag flag)
+    internal static unsafe Alignment* SetFromAlignment(Alignment* target, Qt.AlignmentFlag flag)
     {
         *(int*)target = (int)flag;
         return target;
     }
 
-    internal static unsafe NativeHandle* SetToNull(NativeHandle* target, void** zero)
+    internal static unsafe Alignment* SetToNull(Alignment* target, void** zero)
     {
         *(int*)target = 0;
         return target;
     }
 
     [SpecialName]
-    internal static unsafe NativeToken* CopyFlags(NativeToken* target, NativeToken* source)
+    internal static unsafe ImageConversionFlags* CopyFlags(ImageConversionFlags* target, ImageConversionFlags* source)
     {
         *(int*)target = *(int*)source;
         return target;
     }
 
-    internal static unsafe NativeToken* SetFromConversionFlag(NativeToken* target, Qt.ImageConversionFlag flag)
+    internal static unsafe ImageConversionFlags* SetFromConversionFlag(ImageConversionFlags* target, Qt.ImageConversionFlag flag)
     {
         *(int*)target = (int)flag;
         return target;
@@ -132,7 +132,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe NativeOffset* CopyFlags(NativeOffset* target, NativeOffset* source)
+    internal static unsafe MessageBoxButtons* CopyFlags(MessageBoxButtons* target, MessageBoxButtons* source)
     {
         *(int*)target = *(int*)source;
         return target;
@@ -188,7 +188,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe NativeLink* CopyFlags(NativeLink* target, NativeLink* source)
+    internal static unsafe MatchFlags* CopyFlags(MatchFlags* target, MatchFlags* source)
     {
         *(int*)target = *(int*)source;
         return target;
@@ -202,7 +202,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe NativeEntry* CopyFlags(NativeEntry* target, NativeEntry* source)
+    internal static unsafe OpenMode* CopyFlags(OpenMode* target, OpenMode* source)
     {
         *(int*)target = *(int*)source;
         return target;
@@ -375,7 +375,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe NativeLink* SetFromMatchFlag(NativeLink* target, Qt.MatchFlag flag)
+    internal static unsafe MatchFlags* SetFromMatchFlag(MatchFlags* target, Qt.MatchFlag flag)
     {
         *(int*)target = (int)flag;
         return target;
@@ -436,7 +436,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe NativeHint* CopyFlags(NativeHint* target, NativeHint* source)
+    internal static unsafe RenderHints* CopyFlags(RenderHints* target, RenderHints* source)
     {
         *(int*)target = *(int*)source;
         return target;
@@ -461,7 +461,7 @@ internal partial class Module1
         return count;
     }
 
-    internal static unsafe NativeLink* SetToNull(NativeLink* target, void** zero)
+    internal static unsafe MatchFlags* SetToNull(MatchFlags* target, void** zero)
     {
         *(int*)target = 0;
         return target;
@@ -865,7 +865,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeOffset* SetFromStandardButton(NativeOffset* target, QMessageBox.StandardButton button)
+    internal static unsafe MessageBoxButtons* SetFromStandardButton(MessageBoxButtons* target, QMessageBox.StandardButton button)
     {
         *(int*)target = (int)button;
         return target;
@@ -882,7 +882,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe NativeOffset* SetToNull(NativeOffset* target, void** zero)
+    internal static unsafe MessageBoxButtons* SetToNull(MessageBoxButtons* target, void** zero)
     {
         *(int*)target = 0;
         return target;
@@ -1349,7 +1349,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe NativeEntry* AssignOpenMode(NativeEntry* target, QIODevice.OpenModeFlag flag)
+    internal static unsafe OpenMode* AssignOpenMode(OpenMode* target, QIODevice.OpenModeFlag flag)
     {
         *(int*)target = (int)flag;
         return target;
@@ -1413,7 +1413,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe NativeEntry* SetToNull(NativeEntry* target, void** zero)
+    internal static unsafe OpenMode* SetToNull(OpenMode* target, void** zero)
     {
         *(int*)target = 0;
         return target;

@@ -1,9 +1,4 @@
 global using Hosting = CrtImplementationDetails;
 global using HandleHolder = CrtImplementationDetails.NativeHandleBlock;
 global using ListHandle = StringList;
-global using TextRange = NativeHandle;
-global using TokenState = NativeToken;
-global using BufferState = NativeEntry;
-global using ListState = NativeOffset;
-global using PathState = NativeLink;
 global using __enative_startup_state = CrtImplementationDetails.__enative_startup_state;

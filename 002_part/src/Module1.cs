@@ -13,24 +13,24 @@ internal partial class Module1
     internal static unsafe Matrix* MatrixInit(Matrix* self, Matrix* other) { *(int*)self=*(int*)other; return self; }
     internal static unsafe Matrix* MatrixInit(Matrix* self, void** zero) { *(int*)self=0; return self; }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe TextRange* TextRangeInit(TextRange* self, TextRange* other) { *(int*)self=*(int*)other; return self; }
-    internal static unsafe TextRange* TextRangeInit(TextRange* self, void** zero) { *(int*)self=0; return self; }
+    internal static unsafe Alignment* AlignmentInit(Alignment* self, Alignment* other) { *(int*)self=*(int*)other; return self; }
+    internal static unsafe Alignment* AlignmentInit(Alignment* self, void** zero) { *(int*)self=0; return self; }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe TokenState* TokenStateInit(TokenState* self, TokenState* other) { *(int*)self=*(int*)other; return self; }
+    internal static unsafe ImageConversionFlags* ImageConversionFlagsInit(ImageConversionFlags* self, ImageConversionFlags* other) { *(int*)self=*(int*)other; return self; }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe BufferState* BufferStateInit(BufferState* self, BufferState* other) { *(int*)self=*(int*)other; return self; }
-    internal static unsafe BufferState* BufferStateInit(BufferState* self, QIODevice.OpenModeFlag flag) { *(int*)self=(int)flag; return self; }
+    internal static unsafe OpenMode* OpenModeInit(OpenMode* self, OpenMode* other) { *(int*)self=*(int*)other; return self; }
+    internal static unsafe OpenMode* OpenModeInit(OpenMode* self, QIODevice.OpenModeFlag flag) { *(int*)self=(int)flag; return self; }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe ListState* ListStateInit(ListState* self, ListState* other) { *(int*)self=*(int*)other; return self; }
+    internal static unsafe MessageBoxButtons* MessageBoxButtonsInit(MessageBoxButtons* self, MessageBoxButtons* other) { *(int*)self=*(int*)other; return self; }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe TimerState* TimerStateInit(TimerState* self, TimerState* other) { *(int*)self=*(int*)other; return self; }
-    internal static unsafe TimerState* TimerStateInit(TimerState* self, QEventLoop.ProcessEventsFlag flag) { *(int*)self=(int)flag; return self; }
+    internal static unsafe ProcessEventsFlags* ProcessEventsFlagsInit(ProcessEventsFlags* self, ProcessEventsFlags* other) { *(int*)self=*(int*)other; return self; }
+    internal static unsafe ProcessEventsFlags* ProcessEventsFlagsInit(ProcessEventsFlags* self, QEventLoop.ProcessEventsFlag flag) { *(int*)self=(int)flag; return self; }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe ColorPair* ColorPairInit(ColorPair* self, ColorPair* other) { *(int*)self=*(int*)other; return self; }
-    internal static unsafe ColorPair* ColorPairInit(ColorPair* self, QDialogButtonBox.StandardButton flag) { *(int*)self=(int)flag; return self; }
+    internal static unsafe ButtonBoxButtons* ButtonBoxButtonsInit(ButtonBoxButtons* self, ButtonBoxButtons* other) { *(int*)self=*(int*)other; return self; }
+    internal static unsafe ButtonBoxButtons* ButtonBoxButtonsInit(ButtonBoxButtons* self, QDialogButtonBox.StandardButton flag) { *(int*)self=(int)flag; return self; }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe PathState* PathStateInit(PathState* self, PathState* other) { *(int*)self=*(int*)other; return self; }
-    internal static unsafe BufferState* BufferStateInit(BufferState* self, void** zero) { *(int*)self=0; return self; }
+    internal static unsafe MatchFlags* MatchFlagsInit(MatchFlags* self, MatchFlags* other) { *(int*)self=*(int*)other; return self; }
+    internal static unsafe OpenMode* OpenModeInit(OpenMode* self, void** zero) { *(int*)self=0; return self; }
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ImageHandle* ImageHandleInit(ImageHandle* self, ImageHandle* other) { *(int*)self=*(int*)other; return self; }
     /// <summary>
@@ -71,7 +71,7 @@ internal partial class Module1
     internal static unsafe void FS2PropDialogGetPath(FS2PropDialog* self, QString* fs2path) { StringAssign(fs2path, (QString*)((byte*)self+20)); }
     internal static unsafe void FS2PropDialogSetPath(FS2PropDialog* self, QString* fs2path) { StringAssign((QString*)((byte*)self+20), fs2path); LineEditSetText(*(int*)((byte*)self+24+4), (QString*)((byte*)self+20)); }
     internal static unsafe ImageHandle* ImageHandleInit(ImageHandle* self, void** zero) { *(int*)self=0; return self; }
-    internal static unsafe ColorPair* ColorPairInit(ColorPair* self, void** zero) { *(int*)self=0; return self; }
+    internal static unsafe ButtonBoxButtons* ButtonBoxButtonsInit(ButtonBoxButtons* self, void** zero) { *(int*)self=0; return self; }
     internal static unsafe byte IRCableThreadResponseCode(IRCableThread* self) { var result=*((byte*)self+37); return result; }
     /// <summary>
     /// The response is big-endian, with byte 36 as the high byte and byte 37 as the low byte. For
@@ -88,7 +88,7 @@ internal partial class Module1
     internal static unsafe int IRCableThreadResult(IRCableThread* self) { var result=*(int*)((byte*)self+44); return result; }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IrcableCommIsIdle(ircableComm* self) { bool result; if (*((byte*)self+28)==1) result=false; else result=true; return result;}
-    internal static unsafe ListState* ListStateInit(ListState* self, QMessageBox.StandardButton flag) { *(int*)self=(int)flag; return self; }
+    internal static unsafe MessageBoxButtons* MessageBoxButtonsInit(MessageBoxButtons* self, QMessageBox.StandardButton flag) { *(int*)self=(int)flag; return self; }
     /// <summary>
     /// Detaches before returning the pointer, so writes through it never change a buffer that
     /// another owner shares.
@@ -113,8 +113,8 @@ internal partial class Module1
     /// read back into the combo.
     /// </summary>
     internal static unsafe void JtagTckDialogSetIndex(JtagTckDialog* self, uint fs2TckIndex) { *(int*)((byte*)self+20)=(int)fs2TckIndex; ComboBoxSetCurrentIndex((QComboBox*)*(int*)((byte*)self+24+16), *(int*)((byte*)self+20)); }
-    internal static unsafe TextRange* TextRangeInit(TextRange* self, Qt.AlignmentFlag flag) { *(int*)self=(int)flag; return self; }
-    internal static unsafe TokenState* TokenStateInit(TokenState* self, Qt.ImageConversionFlag flag) { *(int*)self=(int)flag; return self; }
+    internal static unsafe Alignment* AlignmentInit(Alignment* self, Qt.AlignmentFlag flag) { *(int*)self=(int)flag; return self; }
+    internal static unsafe ImageConversionFlags* ImageConversionFlagsInit(ImageConversionFlags* self, Qt.ImageConversionFlag flag) { *(int*)self=(int)flag; return self; }
     /// <summary>
     /// Maps the clock dialog's combo index to a TCK frequency. Index 1 gives 1000, 2 gives 500 and
     /// 3 gives 300. Index 0, negatives and anything above 3 give 0, so callers must treat 0 as "no
@@ -151,7 +151,7 @@ internal partial class Module1
     internal static unsafe void OnThirdOptionChanged(MidaTec* self, int value) { if (value==0) { WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+92), false); WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+88), false); } else { WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+88), true); WidgetSetVisible((QWidget*)*(int*)((byte*)self+196+92), true); } MainWindowUpdateOperation(self, ComboBoxCurrentIndex((QComboBox*)*(int*)((byte*)self+196+28))); }
     internal static unsafe void MainWindowEmptySlot(MidaTec* self) { }
     internal static unsafe QStringList* StringListAppendList(QStringList* self, QStringList* other) { ListAppendList((ListHandle*)self, (ListHandle*)other); var result=self; return result; }
-    internal static unsafe int TextRangeValue(TextRange* self) { var result=*(int*)self; return result; }
+    internal static unsafe int AlignmentValue(Alignment* self) { var result=*(int*)self; return result; }
     internal static unsafe ByteBuffer* ByteBufferAssign(ByteBuffer* self, ByteBuffer* other) { ByteBufferCopy(self, other); var result=self; return result; }
     /// <summary>
     /// Detaches first because the caller may modify the returned string. ListAtConst skips that
@@ -199,9 +199,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SerialSetupDialogGetPort(SerialSetupDialog* self, QString* comPort) { StringAssign(comPort, (QString*)((byte*)self+24)); }
     internal static unsafe int SerialSetupDialogGetSetting(SerialSetupDialog* self) { var result=*(int*)((byte*)self+28); return result; }
-    internal static unsafe PathState* PathStateInit(PathState* self, Qt.MatchFlag flag) { *(int*)self=(int)flag; return self; }
+    internal static unsafe MatchFlags* MatchFlagsInit(MatchFlags* self, Qt.MatchFlag flag) { *(int*)self=(int)flag; return self; }
     internal static unsafe int ListSize(ListHandle* self) { var result=ListCount((QListData*)self); return result; }
-    internal static unsafe PathState* PathStateInit(PathState* self, void** zero) { *(int*)self=0; return self; }
+    internal static unsafe MatchFlags* MatchFlagsInit(MatchFlags* self, void** zero) { *(int*)self=0; return self; }
     internal static unsafe QString* ListAtConst(ListHandle* self, int i) { qt_noop(); QString* item=NodeString((ListHandle.Node*)ListAtIndex((QListData*)self, i)); return item; }
     /// <summary>
     /// A zero handle at offset 8 means the port is not open. TtyPurge checks for this.
@@ -217,7 +217,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool TtyPurge(solrezoTty* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bXmit, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bRcv)
     { uint flags; bool result=false; flags=0; if (*(int*)((byte*)self+8)!=0) { if (bXmit) flags|=5; if (bRcv) flags|=0xA; int purged; if (PurgeComm((void*)*(int*)((byte*)self+8), flags) != 0) purged=1; else purged=0; result=purged!=0; } bool ok=result; return ok;}
-    internal static unsafe ListState* ListStateInit(ListState* self, void** zero) { *(int*)self=0; return self; }
+    internal static unsafe MessageBoxButtons* MessageBoxButtonsInit(MessageBoxButtons* self, void** zero) { *(int*)self=0; return self; }
     /// <summary>
     /// Qt meta-call dispatch. The base dialog consumes its own method ids first and returns a
     /// negative value once it has handled the call. Ids 0-3 are this class's slots. Four is

@@ -28,6 +28,6 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 17)] internal struct RawBlock { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct Matrix { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ImageHandle { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct TimerState { }
-[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ColorPair { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ProcessEventsFlags { }
+[StructLayout(LayoutKind.Sequential, Size = 4)] internal struct ButtonBoxButtons { }
 [StructLayout(LayoutKind.Sequential, Size = 1)] internal struct qCleanupResources_midatec__dest_class__ { }

@@ -77,13 +77,13 @@ public unsafe class ContainerTests
     [Fact]
     public void FlagInitsStoreTheirValue()
     {
-        TimerState timer, copy;
-        Module1.TimerStateInit(&timer, (QEventLoop.ProcessEventsFlag)3);
-        Module1.TimerStateInit(&copy, &timer);
-        ColorPair pair;
-        Module1.ColorPairInit(&pair, (QDialogButtonBox.StandardButton)0x400);
+        ProcessEventsFlags timer, copy;
+        Module1.ProcessEventsFlagsInit(&timer, (QEventLoop.ProcessEventsFlag)3);
+        Module1.ProcessEventsFlagsInit(&copy, &timer);
+        ButtonBoxButtons pair;
+        Module1.ButtonBoxButtonsInit(&pair, (QDialogButtonBox.StandardButton)0x400);
         Assert.Equal((3, 0x400), (*(int*)&copy, *(int*)&pair));
-        Module1.ColorPairInit(&pair, (void**)null);
+        Module1.ButtonBoxButtonsInit(&pair, (void**)null);
         Assert.Equal(0, *(int*)&pair);
     }
 }

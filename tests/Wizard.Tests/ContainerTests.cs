@@ -204,7 +204,7 @@ public unsafe class ContainerTests
     [Fact]
     public void FlagsAreCopiedSetAndCleared()
     {
-        NativeHandle handle, copy;
+        Alignment handle, copy;
         Module1.SetFromAlignment(&handle, (Qt.AlignmentFlag)0x84);
         Module1.CopyFlags(&copy, &handle);
         Assert.Equal(0x84, Module1.ReadFlags(&copy));

@@ -187,20 +187,20 @@ internal partial class Module1
   {
   }
 
-  internal unsafe static int ReadFlags(NativeHandle* handle)
+  internal unsafe static int ReadFlags(Alignment* handle)
   {
     // The flags are the first 32-bit field of the handle.
     int result = *(int*)handle;
     return result;
   }
 
-  internal unsafe static NativeHint* SetFromRenderHint(NativeHint* hint, QPainter.RenderHint f)
+  internal unsafe static RenderHints* SetFromRenderHint(RenderHints* hint, QPainter.RenderHint f)
   {
     *(int*)hint = (int)f;
     return hint;
   }
 
-  internal unsafe static NativeHint* SetToNull(NativeHint* hint, void** d)
+  internal unsafe static RenderHints* SetToNull(RenderHints* hint, void** d)
   {
     *(int*)hint = 0;
     return hint;
@@ -893,10 +893,10 @@ internal partial class Module1
 [DebugInfoInPDB]
 [MiscellaneousBits(64)]
 [NativeCppClass]
-internal struct NativeHandle
+internal struct Alignment
 {
   [SpecialName]
-  public unsafe static void Assign(NativeHandle* target, NativeHandle* source)
+  public unsafe static void Assign(Alignment* target, Alignment* source)
   {
     Module1.CopyFlags(target, source);
   }
@@ -957,10 +957,10 @@ internal struct QPixmap
 [NativeCppClass]
 [MiscellaneousBits(64)]
 [DebugInfoInPDB]
-internal struct NativeToken
+internal struct ImageConversionFlags
 {
   [SpecialName]
-  public unsafe static void Assign(NativeToken* target, NativeToken* source)
+  public unsafe static void Assign(ImageConversionFlags* target, ImageConversionFlags* source)
   {
     Module1.CopyFlags(target, source);
   }
@@ -983,10 +983,10 @@ internal struct NativeValue
 [NativeCppClass]
 [DebugInfoInPDB]
 [MiscellaneousBits(64)]
-internal struct NativeOffset
+internal struct MessageBoxButtons
 {
   [SpecialName]
-  public unsafe static void Assign(NativeOffset* target, NativeOffset* source)
+  public unsafe static void Assign(MessageBoxButtons* target, MessageBoxButtons* source)
   {
     Module1.CopyFlags(target, source);
   }
@@ -996,10 +996,10 @@ internal struct NativeOffset
 [NativeCppClass]
 [DebugInfoInPDB]
 [MiscellaneousBits(64)]
-internal struct NativeLink
+internal struct MatchFlags
 {
   [SpecialName]
-  public unsafe static void Assign(NativeLink* target, NativeLink* source)
+  public unsafe static void Assign(MatchFlags* target, MatchFlags* source)
   {
     Module1.CopyFlags(target, source);
   }
@@ -1009,10 +1009,10 @@ internal struct NativeLink
 [DebugInfoInPDB]
 [MiscellaneousBits(64)]
 [NativeCppClass]
-internal struct NativeEntry
+internal struct OpenMode
 {
   [SpecialName]
-  public unsafe static void Assign(NativeEntry* target, NativeEntry* source)
+  public unsafe static void Assign(OpenMode* target, OpenMode* source)
   {
     Module1.CopyFlags(target, source);
   }
@@ -1049,10 +1049,10 @@ namespace std
 [NativeCppClass]
 [MiscellaneousBits(64)]
 [DebugInfoInPDB]
-internal struct NativeHint
+internal struct RenderHints
 {
   [SpecialName]
-  public unsafe static void Assign(NativeHint* target, NativeHint* source)
+  public unsafe static void Assign(RenderHints* target, RenderHints* source)
   {
     Module1.CopyFlags(target, source);
   }
