@@ -9,7 +9,7 @@ using CrtImplementationDetails;
 internal unsafe partial class Module1
 {
     internal static std._Fac_node* FacetHead;
-    internal static int ErrorMode;
+    internal static int InitDepth;
     internal static void* HeapHandle;
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
@@ -20,7 +20,7 @@ internal unsafe partial class Module1
     internal static delegate*<void>* ExitListBegin;
     internal static delegate*<void>* ExitListEnd;
     internal static uint ExitListSize;
-    internal static int ThreadCount, DomainCount, ExitCode;
+    internal static int ThreadCount, DomainCount, ExitGuard;
     internal static bool IsInitialized, SecondaryInitialized, ProcessInitialized, DomainInitialized, NativeInitialized;
     internal static Progress.State ThreadState, ShutdownState, WorkerState, StartupState;
     static readonly nint pointerCookie = (nint)Random.Shared.NextInt64() | 1;

@@ -17,8 +17,8 @@ internal unsafe partial class Module1
     internal static ref uint AtExitListSize => ref Core.ExitListSize;
     internal static ref int ActiveHostCount => ref Core.DomainCount;
     internal static ref int ShutdownRequests => ref Core.ThreadCount;
-    internal static ref int ExitGuard => ref Core.ExitCode;
-    internal static ref int InitDepth => ref Core.ErrorMode;
+    internal static ref int ExitGuard => ref Core.ExitGuard;
+    internal static ref int InitDepth => ref Core.InitDepth;
     internal static ref void* ManagedHostHandle => ref Core.HeapHandle;
     internal static ref bool IsShuttingDown => ref Core.IsInitialized;
     internal static ref bool ProcessExiting => ref Core.ProcessInitialized;

@@ -28,9 +28,9 @@ public unsafe class StartTests
         Module1.OnDomainUnload(null, null);
         Assert.True(Module1.NativeInitialized);
 
-        int depth = Module1.ErrorMode;
+        int depth = Module1.InitDepth;
         Module1.ExitLockScope();
-        Assert.Equal(depth - 1, Module1.ErrorMode);
+        Assert.Equal(depth - 1, Module1.InitDepth);
         Module1.FreeNativeHandle(&support);
     }
 

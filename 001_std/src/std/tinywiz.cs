@@ -421,7 +421,7 @@ internal partial class Module1
 
   internal static void ResetExitGuard()
   {
-    Module1.ExitCode = 0;
+    Module1.ExitGuard = 0;
   }
 
   internal static void ClearExitFlag()
@@ -487,9 +487,9 @@ internal partial class Module1
   [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
   internal static void OnDomainUnload(object source, EventArgs arguments)
   {
-    // The exchange on ExitCode makes the unload work run at most once, even when several unload
+    // The exchange on ExitGuard makes the unload work run at most once, even when several unload
     // events arrive.
-    if ( Module1.ThreadCount != 0 && Interlocked.Exchange(ref Module1.ExitCode, 1) == 0 )
+    if ( Module1.ThreadCount != 0 && Interlocked.Exchange(ref Module1.ExitGuard, 1) == 0 )
       {
         // Only the domain that brings the count to zero performs process-wide cleanup, after its
         // own exit callbacks have run.
@@ -762,18 +762,18 @@ internal partial class Module1
         StoreObject(value);
         // The counter starts at 0 for a freshly created lock object and every caller then adds
         // one.
-        ErrorMode = 0;
+        InitDepth = 0;
       }
-    ErrorMode = ErrorMode + 1;
+    InitDepth = InitDepth + 1;
   }
 
   [DebuggerStepThrough]
   internal static void ExitLockScope()
   {
-    ErrorMode = ErrorMode - 1;
+    InitDepth = InitDepth - 1;
     // The lock object is dropped when the last user leaves, so enter and exit calls must stay
     // balanced.
-    if ( ErrorMode == 0 )
+    if ( InitDepth == 0 )
       {
         ClearStoredObject();
       }
@@ -831,8 +831,8 @@ internal partial class Module1
   [DebuggerStepThrough]
   internal static void ExitScopeCounter()
   {
-    ErrorMode = ErrorMode - 1;
-    if ( ErrorMode == 0 )
+    InitDepth = InitDepth - 1;
+    if ( InitDepth == 0 )
       {
         ClearStoredObject();
       }
