@@ -239,7 +239,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int IrcableCommMetacall(ircableComm* self, QMetaObject.Call call, int id, void** args) { id=ObjectMetacall((QObject*)self, call, id, args); int result; if (id<0) result=id; else
         { if (call==QMetaObject.Call.InvokeMetaMethod) { if (id!=0) { } else IrcableCommSlot0(self); id-=1; } result=id; } return result;}
-    internal static unsafe int IRCableThreadMetacall(IRCableThread* self, QMetaObject.Call call, int id, void** args) { id=ThreadMetacall((QThread*)self, call, id, args); int result; if (id<0) result=id; else result=id; return result;}
+    internal static unsafe int IRCableThreadMetacall(IRCableThread* self, QMetaObject.Call call, int id, void** args) { id=ThreadMetacall((QThread*)self, call, id, args); return id; }
     /// <summary>
     /// The three slots are Accept and two others. Their order must match the declaration order that
     /// the meta-object uses.
@@ -248,11 +248,11 @@ internal partial class Module1
     { id=DialogMetacall((QDialog*)self, call, id, args); int slot, result; if (id<0) result=id; else { if (call==QMetaObject.Call.InvokeMetaMethod) { slot=id; switch (slot) { case 0: JtagTckDialogAccept(self); break; case 1: JtagTckDialogSlot1(self); break; case 2: JtagTckDialogSlot2(self); break; } id-=3; } result=id; }
         return result;
     }
-    internal static unsafe int AboutDialogMetacall(mcepAboutDialog* self, QMetaObject.Call call, int id, void** args) { id=DialogMetacall((QDialog*)self, call, id, args); int result; if (id<0) result=id; else result=id; return result;}
+    internal static unsafe int AboutDialogMetacall(mcepAboutDialog* self, QMetaObject.Call call, int id, void** args) { id=DialogMetacall((QDialog*)self, call, id, args); return id; }
     internal static unsafe int NewIrcableCommMetacall(NewIRcableComm* self, QMetaObject.Call call, int id, void** args) { id=ObjectMetacall((QObject*)self, call, id, args); int result; if (id<0) result=id; else
         { if (call==QMetaObject.Call.InvokeMetaMethod) { if (id!=0) { } else NewIrcableCommSlot0(self); id-=1; } result=id; } return result;}
-    internal static unsafe int NewIRCableThreadMetacall(NewIRCableThread* self, QMetaObject.Call call, int id, void** args) { id=ThreadMetacall((QThread*)self, call, id, args); int result; if (id<0) result=id; else result=id; return result;}
-    internal static unsafe int OptionsDialogMetacall(OptionsDialog* self, QMetaObject.Call call, int id, void** args) { id=DialogMetacall((QDialog*)self, call, id, args); int result; if (id<0) result=id; else result=id; return result;}
+    internal static unsafe int NewIRCableThreadMetacall(NewIRCableThread* self, QMetaObject.Call call, int id, void** args) { id=ThreadMetacall((QThread*)self, call, id, args); return id; }
+    internal static unsafe int OptionsDialogMetacall(OptionsDialog* self, QMetaObject.Call call, int id, void** args) { id=DialogMetacall((QDialog*)self, call, id, args); return id; }
     internal static unsafe int SerialSetupDialogMetacall(SerialSetupDialog* self, QMetaObject.Call call, int id, void** args)
     { id=DialogMetacall((QDialog*)self, call, id, args); int slot, result; if (id<0) result=id; else { if (call==QMetaObject.Call.InvokeMetaMethod) { slot=id; switch (slot) { case 0: SerialSetupDialogSlot0(self); break; case 1: SerialSetupDialogSlot1(self); break; } id-=2; } result=id; } return result;}
     internal static void InitResources() { ResourcesInitialized=qInitResources_midatec(); }
@@ -269,7 +269,7 @@ internal partial class Module1
     /// <summary>
     /// Returns 0 so the native caller continues.
     /// </summary>
-    internal static unsafe int KeepAliveCallback(void* cookie) { System.GC.KeepAlive(0x7FFFFFFF); return 0; }
+    internal static unsafe int KeepAliveCallback(void* cookie) { System.GC.KeepAlive(int.MaxValue); return 0; }
     /// <summary>
     /// Cleanup is needed for a process-level registration when the process is not already exiting.
     /// It is also needed for a domain-level registration when no exit is running and native startup
